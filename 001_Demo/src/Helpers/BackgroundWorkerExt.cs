@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Threading.Tasks;
+
+namespace Demo.Helpers;
+
+public static class BackgroundWorkerExt
+{
+    public static Task<object> RunWorkerTaskAsync(this BackgroundWorker backgroundWorker)
+    {
+        var tcs = new TaskCompletionSource<object>();
+        RunWorkerCompletedEventHandler handler = (_, args) =>
+        {
+            if (args.Cancelled)
+                tcs.TrySetCanceled();
+            else if (args.Error is not null)
+                tcs.TrySetException(args.Error);
+            else
+                tcs.TrySetResult(args.Result);
+        };
+
+        // The handler is attached before starting so a fast completion is never missed; if
+        // starting throws, it is detached again and the exception rethrown.
+        backgroundWorker.RunWorkerCompleted += handler;
+        try
+        {
+            backgroundWorker.RunWorkerAsync();
+        }
+        catch
+        {
+            backgroundWorker.RunWorkerCompleted -= handler;
+            throw;
+        }
+
+        return tcs.Task;
+    }
+}

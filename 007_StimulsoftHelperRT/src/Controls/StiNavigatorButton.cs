@@ -1,0 +1,14 @@
+using Windows.UI.Xaml.Controls;
+
+namespace Stimulsoft.Helper.RT.Controls
+{
+    /// <summary>
+    /// Button subclass that adds no behavior; its type can be targeted by styles.
+    /// </summary>
+    public class StiNavigatorButton : Button
+    {
+        public StiNavigatorButton()
+        {
+        }        
+    }
+}

@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.Linq;
+using Stimulsoft.Report.Components;
+using Stimulsoft.Report; using Stimulsoft.Report.Export; using Stimulsoft.Report.Dictionary; using Stimulsoft.Report.Viewer;using Stimulsoft.Report.Events;
+
+namespace Stimulsoft.Report.Viewer.RT.Commands
+{
+    #region StiCommand.Apply
+
+    public class StiApplyDocumentViewerCommand : IStiViewerCommand
+    {
+        #region Fields
+
+        private readonly StiReport _report;
+
+        #endregion
+        #region Properties
+
+        public bool IsOpenNewPage
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        #endregion
+        #region Methods
+
+        public void Invoke(IStiViewerControl viewer)
+        {
+            viewer.Report = _report;
+        }
+
+        #endregion
+        #region Constructors
+
+        public StiApplyDocumentViewerCommand(StiReport report)
+        {
+            _report = report;
+        }
+
+        #endregion
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Finds the rendered page or component for the last bookmark in the path and scrolls the
+    /// viewer to it.
+    /// </summary>
+    internal class StiGotoBookmarkViewerCommand : IStiViewerCommand
+    {
+        #region Fields
+
+        private readonly List<StiBookmark> _bookmarks;
+
+        #endregion
+        #region Properties
+
+        public bool IsOpenNewPage
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        #endregion
+        #region Methods
+
+        public void Invoke(IStiViewerControl viewer)
+        {
+            var report = viewer.Report;
+            if (report == null) return;
+
+            var components = viewer.GetComponentsOnPages();
+
+            var bookmark = _bookmarks[_bookmarks.Count - 1];
+            // A component Guid is the most exact match. Pages are searched before components, and
+            // the first hit wins.
+            if (!string.IsNullOrEmpty(bookmark.ComponentGuid))
+            {
+                var serviceObject = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.Guid == bookmark.ComponentGuid) ??
+                                    components.Cast<StiComponent>().FirstOrDefault(component => component.Guid == bookmark.ComponentGuid);
+                if (serviceObject != null)
+                    viewer.ShowBookmark(serviceObject);
+            }
+            else if (bookmark.IsManualBookmark)
+            {
+                var serviceObject = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.BookmarkValue != null && page.BookmarkValue.ToString() == bookmark.Text) ??
+                                    components.Cast<StiComponent>().FirstOrDefault(component => component.BookmarkValue != null && component.BookmarkValue.ToString() == bookmark.Text);
+                if (serviceObject != null)
+                    viewer.ShowBookmark(serviceObject);
+            }
+            else
+            {
+                // Collects the path texts without the last entry, from the nearest ancestor up to
+                // the root. With a path of root, A, B, C this gives B, A, root.
+                var bookmarks = new List<string>();
+                int i = _bookmarks.Count - 1;
+                while (--i >= 0)
+                {
+                    bookmarks.Add(_bookmarks[i].Text);
+                }
+
+                int index = 0;
+                StiComponent component = null;
+                StiPage page = null;
+                i = bookmarks.Count;
+                // Reads the list backwards, from root down to B. Each level's search resumes at
+                // the index where its parent was found, so the matches follow document order.
+                while (--i >= 0)
+                {
+                    string text = bookmarks[i];
+                    while (index < components.Count)
+                    {
+                        var comp = components[index];
+                        // A page is checked once, when its first component is reached, so a
+                        // page-level bookmark is found before any component on that page.
+                        if (page != comp.Page)
+                        {
+                            page = comp.Page;
+                            if (page.BookmarkValue != null && page.BookmarkValue.ToString() == text)
+                            {
+                                component = page;
+                                break;
+                            }
+                        }
+                        if (comp.BookmarkValue != null && comp.BookmarkValue.ToString() == text)
+                        {
+                            component = comp;
+                            break;
+                        }
+                        index++;
+                    }
+                    if (component != null)
+                        viewer.ShowBookmark(component);
+                    else
+                        index = 0;
+                }
+            }
+        }
+
+        #endregion
+        #region Constructors
+
+        public StiGotoBookmarkViewerCommand(List<StiBookmark> bookmarks)
+        {
+            _bookmarks = bookmarks;
+        }
+
+        #endregion
+    }
+}

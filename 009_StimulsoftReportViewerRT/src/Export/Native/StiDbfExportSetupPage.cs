@@ -1,0 +1,232 @@
+using System;
+using Windows.ApplicationModel;
+using Windows.Storage;
+using Windows.UI;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Automation;
+using Windows.UI.Xaml.Controls.Primitives;
+using Windows.UI.Xaml.Input;
+using Windows.UI.Xaml.Media;
+using Windows.UI.Xaml.Navigation;
+using Windows.UI.Xaml.Shapes;
+using Stimulsoft.Base.Localization;
+using Stimulsoft.Helper.RT;
+using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.PageNavigation;
+using Stimulsoft.Report.Export;
+using Windows.UI.Xaml.Documents;
+using Windows.UI.Xaml.Controls;
+
+namespace Stimulsoft.Report.Viewer.RT.Export.Native
+{
+	public sealed partial class StiDbfExportSetupPage : StiPageNavigation
+	{
+		#region Fields
+
+		private StiDbfExportService _exportService;
+
+		private StiReport _report;
+
+		private class CodePageIndo
+		{
+			public readonly string PageName;
+
+			public readonly StiDbfCodePages Code;
+
+			public CodePageIndo(string pageName, StiDbfCodePages code)
+			{
+				this.PageName = pageName;
+				this.Code = code;
+			}
+		}
+		#endregion
+
+		#region Properties
+        protected override Grid RootGrid => this.gridRoot;
+
+	    protected override string HeaderText => StiLocalization.Get("Export", "title");
+
+		#endregion
+
+		#region Constructor
+		public StiDbfExportSetupPage()
+		{
+			this.StiInitializeComponent();
+			// In the designer the page only loads its markup; settings, localization and theming
+			// run only at run time.
+			if (DesignMode.DesignModeEnabled) return;
+
+			this.Name = "DbfExportSetupPage";
+			this.Localize();
+			this.InitTheme();
+
+			// Each item carries its code page in Tag, which ButtonExportClick casts back to
+			// StiDbfCodePages, so the label text can change freely.
+			foreach (var info in CodePages())
+			{
+				var item = new ComboBoxItem
+				           {
+					           Content = info.PageName,
+					           Tag = info.Code
+				           };
+				this.comboBoxEncoding.Items.Add(item);
+			}
+
+			// The saved value is a list position, not a code page, so it stays valid only while
+			// CodePages() keeps its order and length; an index past the end is not clamped here.
+			this.comboBoxEncoding.SelectedIndex = StiSettings.GetInt(this.Name, "Encoding", 0);
+			this.checkBoxOpenAfterExport.IsOn = StiSettings.GetBool(this.Name, "OpenAfterExport", false);
+		}
+		#endregion
+
+		#region Methods
+		private void StiInitializeComponent()
+		{
+			if (this._contentLoaded) return;
+			this._contentLoaded = true;
+
+			Application.LoadComponent(this, new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiDbfExportSetupPage.xaml"), ComponentResourceLocation.Nested);
+
+			this.appBar = (AppBar)this.FindName("appBar");
+			this.buttonExport = (StiButton)this.FindName("buttonExport");
+			this.gridRoot = (Grid)this.FindName("gridRoot");
+			this.pagesRange = (StiPagesRangeControl)this.FindName("pagesRange");
+			this.line1 = (Polyline)this.FindName("line1");
+			this.expanderExportSettings = (TextBlock)this.FindName("expanderExportSettings");
+			this.checkBoxOpenAfterExport = (ToggleSwitch)this.FindName("checkBoxOpenAfterExport");
+			this.labelEncoding = (TextBlock)this.FindName("labelEncoding");
+			this.comboBoxEncoding = (ComboBox)this.FindName("comboBoxEncoding");
+		}
+
+		/// <summary>
+		/// Order matters: the combo box index is persisted, so inserting or reordering entries
+		/// changes which code page a saved setting selects.
+		/// </summary>
+		private static CodePageIndo[] CodePages()
+		{
+			return new CodePageIndo[]
+			       {
+				           new CodePageIndo("Default", StiDbfCodePages.Default), 
+				           new CodePageIndo("437  U.S. MS-DOS", StiDbfCodePages.Ibm437), 
+				           new CodePageIndo("620  Mazovia (Polish) MS-DOS", StiDbfCodePages.Ibm620), 
+				           new CodePageIndo("737  Greek MS-DOS (437G)", StiDbfCodePages.Ibm737), 
+				           new CodePageIndo("850  International MS-DOS", StiDbfCodePages.Ibm850), 
+				           new CodePageIndo("852  Eastern European MS-DOS", StiDbfCodePages.Ibm852), 
+				           new CodePageIndo("861  Icelandic MS-DOS", StiDbfCodePages.Ibm861), 
+				           new CodePageIndo("865  Nordic MS-DOS", StiDbfCodePages.Ibm865), 
+				           new CodePageIndo("866  Russian MS-DOS", StiDbfCodePages.Ibm866), 
+				           new CodePageIndo("895  Kamenicky (Czech) MS-DOS", StiDbfCodePages.Ibm895), 
+				           new CodePageIndo("857  Turkish MS-DOS", StiDbfCodePages.Ibm857), 
+				           new CodePageIndo("1250  EasternEuropean MS-DOS", StiDbfCodePages.Win1250), 
+				           new CodePageIndo("1251  Russian Windows", StiDbfCodePages.Win1251), 
+				           new CodePageIndo("1252  Windows ANSI", StiDbfCodePages.Win1252), 
+				           new CodePageIndo("1253  Greek Windows", StiDbfCodePages.Win1253), 
+				           new CodePageIndo("1254  Turkish Windows", StiDbfCodePages.Win1254), 
+				           new CodePageIndo("10000  Standard Macintosh", StiDbfCodePages.Mac10000), 
+				           new CodePageIndo("10006  Greek Macintosh", StiDbfCodePages.Mac10006), 
+				           new CodePageIndo("10007  Russian Macintosh", StiDbfCodePages.Mac10007), 
+				           new CodePageIndo("10029  Eastern European Macintosh", StiDbfCodePages.Mac10029)
+			           };
+		}
+
+		private void Localize()
+		{
+		    this.expanderExportSettings.Text = StiLocalization.Get("Export", "Settings");
+		    this.labelEncoding.Text = StiLocalization.Get("Export", "Encoding");
+
+			this.checkBoxOpenAfterExport.Header = StiLocalization.GetEx("Export", "OpenAfterExport", 7);
+			this.checkBoxOpenAfterExport.OnContent = StiLocalization.Get("FormFormatEditor", "nameOn");
+			this.checkBoxOpenAfterExport.OffContent = StiLocalization.Get("FormFormatEditor", "nameOff");
+
+			AutomationProperties.SetName(this.buttonExport, StiLocalization.Get("Buttons", "Export"));
+		}
+
+		protected override void OnNavigatedTo(NavigationEventArgs e)
+		{
+			base.OnNavigatedTo(e);
+
+			// The navigation parameter must be an object array holding the export service first
+			// and the report second; anything else throws an invalid cast or index error.
+			var data = (object[])e.Parameter;
+			this._exportService = (StiDbfExportService)data[0];
+			this._report = (StiReport)data[1];
+
+            // Pre-fills the page range control with the page the viewer was showing.
+            this.pagesRange.CurrentPage = this._report.CurrentPrintPage;
+		}
+
+	    private void InitTheme()
+	    {
+	        this.expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+	        this.labelEncoding.Style = StiStoreColors.DialogLabelStyle;
+
+	        this.appBar.Background = StiStoreColors.AppBarBackground;
+	        this.appBar.BorderBrush = StiStoreColors.HeaderBrush;
+
+            this.line1.Stroke = StiStoreColors.DialogLabelForeground;
+        }
+
+        /// <summary>
+        /// Releases control references and the page content so the page can be collected after
+        /// navigation away.
+        /// </summary>
+        protected override void Dispose()
+		{
+			base.Dispose();
+
+		    this.buttonExport = null;
+            this.appBar = null;
+			this.BottomAppBar = null;
+
+            this.pagesRange = null;
+
+			this.line1 = null;
+
+            this.expanderExportSettings = null;
+		    this.labelEncoding = null;
+		    this.comboBoxEncoding = null;
+
+            this.gridRoot = null;
+
+			this.Content = null;
+		}
+
+		private void SaveSettings()
+		{
+			StiSettings.Set(this.Name, "OpenAfterExport", this.checkBoxOpenAfterExport.IsOn);
+			StiSettings.Set(this.Name, "Encoding", this.comboBoxEncoding.SelectedIndex);
+		}
+
+		/// <summary>
+		/// If the user cancels the save picker, the file is null and nothing is exported, saved or
+		/// unlocked.
+		/// </summary>
+		private async void ButtonExportClick(object sender, RoutedEventArgs e)
+		{
+			// The report name is passed as the suggested file name.
+			StorageFile file = await this._exportService.GetFileStream(this._report.ReportName);
+			if (file != null)
+			{
+			    StiExportReportPage.ShowProgressRing(this.gridRoot);
+
+				var settings = new StiDbfExportSettings
+				               {
+				                   PageRange = this.pagesRange.GetPagesRange(),
+				                   CodePage = (StiDbfCodePages) ((ComboBoxItem) this.comboBoxEncoding.SelectedItem).Tag,
+
+				                   OpenAfterExport = this.checkBoxOpenAfterExport.IsOn
+				               };
+				// The progress ring is hidden only after this completes; if the export throws, the
+				// ring stays and settings are not saved.
+				await this._exportService.ExportDbfAsync(this._report, file, settings);
+
+			    StiExportReportPage.HideProgressRing(this.gridRoot);
+                // Settings are remembered only after a successful export, not on cancel.
+                this.SaveSettings();
+
+				this.LockGoBack(false);
+			}
+		}
+		#endregion
+	}
+}
