@@ -648,7 +648,7 @@ namespace Relatorio
                 LocalIdentificacao = _localidentificacao; OperadorIdentificacao = _operadoridentificacao; LocalPendente = _localpendente; 
                 DataPendente = _datapendente; HoraPendente = _horapendente; OperadorPendente = _operadorpendente; 
                 LocalArquivo = _localarquivo; DataArquivo = _dataarquivo; HoraArquivo = _horaarquivo; OperadorArquivo = _operadorarquivo;
-                Observacao2 = _observacao; Observacao = _observacao2;
+                Observacao = _observacao; Observacao2 = _observacao2;
                 
             }
         }
