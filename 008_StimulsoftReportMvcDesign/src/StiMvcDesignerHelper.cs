@@ -12,7 +12,6 @@ using Stimulsoft.Base.Localization;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 using Stimulsoft.Report.Export;
-using Stimulsoft.Report.Web;
 using Stimulsoft.Report.Chart;
 using Stimulsoft.Report.Components;
 

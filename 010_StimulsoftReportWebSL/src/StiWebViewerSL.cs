@@ -18,7 +18,6 @@ namespace Stimulsoft.Report.WebSL
     using System.Web.UI.WebControls;
     using Stimulsoft.Report.Viewer;
     using Stimulsoft.Report.Components;
-    using Stimulsoft.Base.Drawing;
     #endregion
 
     /// <summary>
@@ -113,6 +112,9 @@ namespace Stimulsoft.Report.WebSL
         {
             private StiReport report;
 
+            /// <summary>
+            /// Gets a report object which will be next rendered or exported.
+            /// </summary>
             public StiReport Report
             {
                 get
@@ -134,6 +136,9 @@ namespace Stimulsoft.Report.WebSL
             private DataSet previewDataSet;
             private StiReport report;
 
+            /// <summary>
+            /// Gets or sets the DataSet object which will is arrived.
+            /// </summary>
             public DataSet PreviewDataSet
             {
                 get
@@ -146,6 +151,9 @@ namespace Stimulsoft.Report.WebSL
                 }
             }
 
+            /// <summary>
+            /// Returns current report.
+            /// </summary>
             public StiReport Report
             {
                 get
@@ -161,16 +169,28 @@ namespace Stimulsoft.Report.WebSL
             }
         }
 
+        /// <summary>
+        /// Represents the method that will handle the event which raised when starting rendering and exporting.
+        /// </summary>
         public delegate void StiGetReportEventHandler(object sender, StiGetReportEventArgs e);
 
+        /// <summary>
+        /// Represents the method that will handle the event which raised when the DataSet of the viewer is arrived.
+        /// </summary>
         public delegate void StiPreviewDataSetEventHandler(object sender, StiPreviewDataSetEventArgs e);
 
+        /// <summary>
+        /// Modes of saving reports from the viewer.
+        /// </summary>
         public enum StiSaveMode
         {
             Server = 0,
             Client = 1
         }
 
+        /// <summary>
+        /// Zoom modes of the viewer.
+        /// </summary>
         public enum StiZoomMode
         {
             Default = 0,
@@ -1601,6 +1621,9 @@ namespace Stimulsoft.Report.WebSL
         #endregion
         #endregion
         #region Server functions
+        /// <summary>
+        /// Starts configurating the viewer on server.
+        /// </summary>
         private void ServerLoadConfiguration()
         {
             CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
@@ -1706,9 +1729,9 @@ namespace Stimulsoft.Report.WebSL
                         if (!this.showExcelXml)
                             xmlWriter.WriteStartElementAndEmptyContent("ShowExcelXml");
                         if (!this.showExcel2007)
-                            xmlWriter.WriteStartElementAndEmptyContent("showExcel2007");
+                            xmlWriter.WriteStartElementAndEmptyContent("ShowExcel2007");
                         if (!this.showOpenDocumentCalc)
-                            xmlWriter.WriteStartElementAndEmptyContent("showExcel2007");
+                            xmlWriter.WriteStartElementAndEmptyContent("ShowOpenDocumentCalc");
                         if (!this.showCsvButton)
                             xmlWriter.WriteStartElementAndEmptyContent("ShowCsvButton");
                         if (!this.showDbfButton)
@@ -1759,6 +1782,9 @@ namespace Stimulsoft.Report.WebSL
 
         }
 
+        /// <summary>
+        /// Gets culture-localizing file and sends it to the client.
+        /// </summary>
         private void ServerLoadLanguage(string postString)
         {
             string lang = postString;
@@ -1768,6 +1794,9 @@ namespace Stimulsoft.Report.WebSL
 
         }
         
+        /// <summary>
+        /// Starts preview report on server.
+        /// </summary>
         private void ServerPreviewReport(string postString)
         {
             this.ReportGuid = postString;
@@ -1806,6 +1835,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(resultString);
         }
 
+        /// <summary>
+        /// Starts preview report on server for one page mode.
+        /// </summary>
         private void ServerPreviewReportOnePage(string postString)
         {
             this.ReportGuid = postString;
@@ -1848,6 +1880,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(resultString);
         }
 
+        /// <summary>
+        /// Starts loading one page on server.
+        /// </summary>
         private void ServerLoadingOnePage(string postString)
         {
             int pageNumber = 9999999;
@@ -1865,12 +1900,15 @@ namespace Stimulsoft.Report.WebSL
             }
 
             string resultString = string.Empty;
-            if (tempReport != null && tempReport.RenderedPages.Count >= pageNumber)
+            if (tempReport != null && tempReport.RenderedPages.Count > pageNumber)
                 resultString = Stimulsoft.Report.Viewer.StiViewerHelper.GetResultLoadingOnePage(tempReport.RenderedPages[pageNumber]);
 
             this.ResponseData(resultString);
         }
 
+        /// <summary>
+        /// Starts loading exported report on server.
+        /// </summary>
         private void ServerLoadingExportedReport(string xml)
         {
             string reportGuid = Guid.NewGuid().ToString().Replace("-", string.Empty).Substring(0, 16);
@@ -1881,6 +1919,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(reportGuid);
         }
 
+        /// <summary>
+        /// Starts export report on server.
+        /// </summary>
         private void ServerExportReport()
         {
             this.ReportGuid = this.Page.Request.QueryString.Get("stimulsoft_guid");
@@ -1905,6 +1946,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(StiViewerHelper.InteractionRenderReport(xml, this.PreviewDataSet));
         }
 
+        /// <summary>
+        /// Ineraction in DataBand, renders report with new data band selected line.
+        /// </summary>
         private void ServerInteractiveDataBandSelection(string xml)
         {
             StiViewerDatabandSelectedLineContainer container = Stimulsoft.Report.Viewer.StiViewerHelper.DecodeXmlDataBandSelection(xml);
@@ -1954,6 +1998,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(resultString);
         }
 
+        /// <summary>
+        /// Request from the user. Compiles report and renders it.
+        /// </summary>
         private void ServerRequestFromUserRenderReport(string xml)
         {
             this.InvokePreviewDataSet();
@@ -1983,6 +2030,9 @@ namespace Stimulsoft.Report.WebSL
             this.ResponseData(resultString);
         }
 
+        /// <summary>
+        /// Request from the user for create the variables. Compiles report and renders it.
+        /// </summary>
         private void ServerPrepareRequestFromUserVariables(string xml)
         {
             this.InvokePreviewDataSet();
@@ -2090,6 +2140,9 @@ namespace Stimulsoft.Report.WebSL
         #endregion
 
         #region GetLanguageFile
+        /// <summary>
+        /// Returns the localized file depends on the fileName.
+        /// </summary>
         private byte[] GetLanguageFile(string fileName)
         {
             if (fileName == null || fileName.IndexOfAny(new char[] { '\\', '/', ':' }) >= 0) return new byte[] { };
@@ -2131,6 +2184,9 @@ namespace Stimulsoft.Report.WebSL
         #endregion
 
         #region GetFile
+        /// <summary>
+        /// Returns embedded file on the fileName.
+        /// </summary>
         private byte[] GetFile(string fileName)
         {
             Assembly asm = typeof(StiWebViewerSL).Assembly;
@@ -2145,6 +2201,9 @@ namespace Stimulsoft.Report.WebSL
         #endregion
 
         #region ResponseData
+        /// <summary>
+        /// Responses a text.
+        /// </summary>
         private void ResponseData(string data)
         {
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(data);
@@ -2153,6 +2212,9 @@ namespace Stimulsoft.Report.WebSL
         #endregion
 
         #region ResponseBuffer
+        /// <summary>
+        /// Responses a buffer.
+        /// </summary>
         private void ResponseBuffer(byte[] buffer, string contentType, int cacheTimeout)
         {
             this.Page.Response.Buffer = true;
@@ -2172,7 +2234,7 @@ namespace Stimulsoft.Report.WebSL
             this.Page.Response.ContentEncoding = System.Text.Encoding.UTF8;
             this.Page.Response.AddHeader("content-length", buffer.Length.ToString());
             this.Page.Response.ContentType = contentType;
-            this.Page.Response.BinaryWrite(buffer);
+            if (buffer.Length > 0) this.Page.Response.BinaryWrite(buffer); // Mono's BinaryWrite throws on an empty buffer
             try
             {
                 this.Page.Response.Flush();

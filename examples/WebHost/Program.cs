@@ -32,7 +32,7 @@ namespace WebHost
                 catch (Exception e)
                 {
                     Console.Error.WriteLine(e);
-                    context.Response.StatusCode = 500;
+                    try { context.Response.StatusCode = 500; } catch (ObjectDisposedException) { }
                 }
                 context.Response.Close();
             }
@@ -60,8 +60,8 @@ namespace WebHost
             context.Response.StatusCode = reply.Status;
             for (var i = 0; i < reply.Headers.Length; i += 2)
             {
-                if (reply.Headers[i] == "Content-Length") continue;
-                if (reply.Headers[i] == "Content-Type") context.Response.ContentType = reply.Headers[i + 1];
+                if (string.Equals(reply.Headers[i], "Content-Length", StringComparison.OrdinalIgnoreCase)) continue;
+                if (string.Equals(reply.Headers[i], "Content-Type", StringComparison.OrdinalIgnoreCase)) context.Response.ContentType = reply.Headers[i + 1];
                 else context.Response.AddHeader(reply.Headers[i], reply.Headers[i + 1]);
             }
             context.Response.OutputStream.Write(reply.Body, 0, reply.Body.Length);

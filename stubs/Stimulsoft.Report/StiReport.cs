@@ -113,7 +113,7 @@ namespace Stimulsoft.Report
         {
             return new XElement(document ? "StiDocument" : "StiReport",
                 new XAttribute("Name", ReportName ?? ""), new XAttribute("Alias", ReportAlias ?? ""),
-                (document ? RenderedPages : Pages).Select(p => p.ToXml()));
+                (document ? RenderedPages : Pages).Select(p => p.ToXml()), Dictionary.ToXml());
         }
 
         void LoadFromXml(XElement root)
@@ -121,6 +121,7 @@ namespace Stimulsoft.Report
             IsDocument = root.Name == "StiDocument";
             ReportName = (string)root.Attribute("Name");
             ReportAlias = (string)root.Attribute("Alias");
+            Dictionary.LoadFromXml(root.Element("Dictionary"));
             var pages = IsDocument ? RenderedPages : Pages;
             Pages.Clear();
             RenderedPages.Clear();
