@@ -1,8 +1,9 @@
 // Stand-in for the vendor's report engine: not the real engine, a plain one that lets the project's
 // code run. A report is a list of pages holding named components; it saves and loads itself as a plain
 // XML of its own (packed = GZip + Base64 of that XML), and Render copies the pages into RenderedPages,
-// repeating each data band's components once per row of its registered data source. A rendered
-// document is saved and loaded the same way, with its rendered pages.
+// repeating each data band's components once per row of its registered data source and filling in
+// the row's columns and the dictionary's variables. A rendered document is saved and loaded the same
+// way, with its rendered pages.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
@@ -95,13 +96,16 @@ namespace Stimulsoft.Report
                 }
         }
 
-        /// <summary>Replaces each {Source.Column} or {Column} with the row's value.</summary>
-        static string Fill(string text, DataRow row)
+        /// <summary>Replaces each {Source.Column} or {Column} with the row's value, then each {Variable} with the variable's value.</summary>
+        string Fill(string text, DataRow row)
         {
-            if (text == null || row == null) return text;
-            foreach (DataColumn column in row.Table.Columns)
-                text = text.Replace("{" + row.Table.TableName + "." + column.ColumnName + "}", Convert.ToString(row[column]))
-                    .Replace("{" + column.ColumnName + "}", Convert.ToString(row[column]));
+            if (text == null) return text;
+            if (row != null)
+                foreach (DataColumn column in row.Table.Columns)
+                    text = text.Replace("{" + row.Table.TableName + "." + column.ColumnName + "}", Convert.ToString(row[column]))
+                        .Replace("{" + column.ColumnName + "}", Convert.ToString(row[column]));
+            foreach (var variable in Dictionary.Variables)
+                text = text.Replace("{" + variable.Name + "}", variable.Value);
             return text;
         }
 

@@ -80,7 +80,7 @@ namespace WebSL.Tests
             var reply = Preview("Default.aspx", SiteFixture.NewClient());
             Assert.Equal("true", XElement.Parse(reply).Attribute("Interactions").Value);
             var pages = Pages(reply);
-            Assert.Equal(new[] { "Products: {Category}", "Tea (Drinks) 4.5", "Coffee (Drinks) 6", "Bread (Bakery) 3.2" }, pages[0]);
+            Assert.Equal(new[] { "Products: All", "Tea (Drinks) 4.5", "Coffee (Drinks) 6", "Bread (Bakery) 3.2" }, pages[0]);
             Assert.Equal(new[] { "End of the list" }, pages[1]);
         }
 
@@ -126,7 +126,7 @@ namespace WebSL.Tests
 
             var file = client.GetAsync(site.Address + "Default.aspx?stimulsoft_viewersl=ExportReport&stimulsoft_guid=" + guid).Result;
             Assert.Equal("attachment; filename=\"Products.pdf\"", string.Join(",", file.Content.Headers.GetValues("Content-Disposition")));
-            Assert.StartsWith("Pdf\nPage 1: Page1\nProducts: {Category}\nTea (Drinks) 4.5\n", file.Content.ReadAsStringAsync().Result);
+            Assert.StartsWith("Pdf\nPage 1: Page1\nProducts: All\nTea (Drinks) 4.5\n", file.Content.ReadAsStringAsync().Result);
             var again = client.GetAsync(site.Address + "Default.aspx?stimulsoft_viewersl=ExportReport&stimulsoft_guid=" + guid).Result;
             Assert.Equal(HttpStatusCode.InternalServerError, again.StatusCode);
         }

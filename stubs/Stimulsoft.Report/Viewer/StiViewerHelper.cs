@@ -84,10 +84,7 @@ namespace Stimulsoft.Report.Viewer
             foreach (var element in root.Elements("Variable"))
             {
                 var variable = target.Dictionary.Variables.FirstOrDefault(v => v.Name == (string)element.Attribute("Name"));
-                if (variable == null) continue;
-                variable.Value = element.Value;
-                foreach (var component in target.Pages.SelectMany(p => p.GetComponents()).Where(c => c.Text != null))
-                    component.Text = component.Text.Replace("{" + variable.Name + "}", variable.Value);
+                if (variable != null) variable.Value = element.Value;
             }
             return report;
         }
