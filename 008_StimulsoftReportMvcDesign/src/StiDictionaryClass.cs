@@ -2,13 +2,15 @@ using System;
 using System.Data;
 using System.Xml;
 using Npgsql;
+using NpgsqlTypes;
 
 namespace Stimulsoft.Report.MvcDesign
 {
     /// <summary>
     /// Answers the designer's data requests against a PostgreSQL database. The request element holds
     /// ConnectionString and, for RetrieveColumns, Query and any number of Parameter elements (attribute
-    /// Name, the value as text) for the query's @name parameters. A failure is answered with
+    /// Name, the value as text, bound untyped so that the server infers its type from the query) for
+    /// the query's @name parameters. A failure is answered with
     /// "ServerError:" and the message.
     /// </summary>
     internal static class StiDictionaryClass
@@ -46,7 +48,7 @@ namespace Stimulsoft.Report.MvcDesign
                     foreach (XmlNode node in dataNode.ChildNodes)
                     {
                         if (node.Name == "Parameter")
-                            command.Parameters.AddWithValue(node.Attributes["Name"].Value, node.InnerText);
+                            command.Parameters.Add(new NpgsqlParameter(node.Attributes["Name"].Value, NpgsqlDbType.Unknown) { Value = node.InnerText });
                     }
 
                     connection.Open();

@@ -34,7 +34,8 @@ namespace MvcDesign.Tests
         public void RetrieveColumnsNamesTheColumnsWithParametersBound()
         {
             var answer = XElement.Parse(Answer("<RetrieveColumns><ConnectionString>" + Database + "</ConnectionString>" +
-                "<Query>SELECT relname, relpages FROM pg_class WHERE relname = @name</Query><Parameter Name=\"name\">pg_type</Parameter></RetrieveColumns>"));
+                "<Query>SELECT relname, relpages FROM pg_class WHERE relname = @name AND relpages &gt; @min</Query>" +
+                "<Parameter Name=\"name\">pg_type</Parameter><Parameter Name=\"min\">-1</Parameter></RetrieveColumns>"));
 
             Assert.Equal(new[] { "relname|System.String", "relpages|System.Int32" },
                 answer.Elements("Column").Select(c => c.Element("Name").Value + "|" + c.Element("Type").Value));
