@@ -107,7 +107,7 @@ namespace Stimulsoft.Helper.RT.Controls
             // Disabled so a second tap cannot run the close-and-show sequence twice.
             this.backButton.IsEnabled = false;
             _popup.IsOpen = false;
-            SettingsPane.Show();
+            Windows.UI.ApplicationSettings.SettingsPane.Show();
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace Stimulsoft.Helper.RT.Localization
                 int index = 1;
                 foreach (var file in localizationFiles)
                 {
-                    var desc = StiSettings.GetStr("LocalizationHelper", file.Name);
+                    var desc = StiSettings.GetStr("LocalizationHelper", file.Name, null);
                     string[] result = null;
                     if (desc == null)
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Windows.UI.Popups;
 using Stimulsoft.Base.Localization;

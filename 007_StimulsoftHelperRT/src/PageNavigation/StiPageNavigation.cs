@@ -283,6 +283,7 @@ namespace Stimulsoft.Helper.RT.PageNavigation
             // still sits below the header.
             this._backPath = new Path();
             InitBackPath(this._backPath, this.RootGrid);
+            this.SizeChanged += ThisSizeChanged;
 
             base.OnNavigatedTo(e);
 

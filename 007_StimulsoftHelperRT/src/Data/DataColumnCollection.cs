@@ -1,0 +1,6 @@
+namespace Stimulsoft.Helper.RT.Data
+{
+    public sealed class DataColumnCollection : InternalDataCollectionBase<DataColumn>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Stimulsoft.Helper.RT.MessageBox
+{
+    public enum StiMessageBoxButton
+    {
+        Ok,
+        OkCancel,
+        YesNo,
+        YesNoCancel
+    }
+}

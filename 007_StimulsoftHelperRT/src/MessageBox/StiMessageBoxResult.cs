@@ -1,0 +1,10 @@
+namespace Stimulsoft.Helper.RT.MessageBox
+{
+    public enum StiMessageBoxResult
+    {
+        Ok,
+        Cancel,
+        Yes,
+        No
+    }
+}
