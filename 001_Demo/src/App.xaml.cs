@@ -47,9 +47,7 @@ namespace Demo
             if (designerPath == null || !File.Exists(designerPath))
                 return false;
             
-            // Arguments are joined with single spaces, so an argument containing spaces reaches
-            // the designer as several arguments.
-            Process.Start(designerPath, string.Join(" ", e.Args));
+            Process.Start(designerPath, string.Join(" ", e.Args.Select(Helpers.StiDesignerLauncher.QuotePath)));
 
             Shutdown();
             return true;

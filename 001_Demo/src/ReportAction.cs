@@ -4,7 +4,6 @@ using Stimulsoft.Report;
 using Stimulsoft.Report.Viewer;
 using Stimulsoft.Report.Engine;
 using Stimulsoft.Report.Dictionary;
-using Stimulsoft.Controls.Win.DotNetBar;
 
 #region Demo
 namespace Demo

@@ -39,11 +39,8 @@ namespace Designer.Wpf
 				// If options file exists - load it
 				if (File.Exists("Options.xml"))
 				{
-					var stream = new FileStream("Options.xml", FileMode.Open);
-					StiOptionsHelper.LoadOptions(stream);
-					// If LoadOptions throws, this Dispose is skipped and the file handle stays
-					// open.
-					stream.Dispose();
+					using (var stream = new FileStream("Options.xml", FileMode.Open))
+						StiOptionsHelper.LoadOptions(stream);
 				}
 
 				if (e.Args != null && e.Args.Length > 0)
@@ -71,7 +68,10 @@ namespace Designer.Wpf
 							// A cancelled or closed dialog leaves the password empty and the load
 							// is still attempted, so a wrong password surfaces through the catch
 							// below.
+							// Closing the only window would end the application before the designer opens.
+							ShutdownMode = System.Windows.ShutdownMode.OnExplicitShutdown;
 							if (pswWindow.ShowDialog() == true) password = pswWindow.Password;
+							ShutdownMode = System.Windows.ShutdownMode.OnLastWindowClose;
 
 							report.LoadEncryptedReport(file, password);
 							break;
@@ -92,7 +92,9 @@ namespace Designer.Wpf
 							var pswDocWindow = new StiLoadPasswordWindow();
 							pswDocWindow.FileName = file;
 
+							ShutdownMode = System.Windows.ShutdownMode.OnExplicitShutdown;
 							if (pswDocWindow.ShowDialog() == true) psw = pswDocWindow.Password;
+							ShutdownMode = System.Windows.ShutdownMode.OnLastWindowClose;
 
 							report.LoadEncryptedDocument(file, psw);
 							isDocument = true;

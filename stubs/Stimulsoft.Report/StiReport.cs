@@ -5,7 +5,6 @@
 // the row's columns and the dictionary's variables. A rendered document is saved and loaded the same
 // way, with its rendered pages.
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -26,7 +25,6 @@ namespace Stimulsoft.Report
         public bool IsRendered { get; set; }
         public bool IsDocument { get; private set; }
         public bool NeedsCompiling => !IsDocument;
-        public CompilerResults CompilerResults { get; private set; }
         public StiReport CompiledReport { get; private set; }
         public List<DataTable> DataStore { get; } = new List<DataTable>();
         public List<object> BusinessObjectsStore { get; } = new List<object>();
@@ -44,16 +42,6 @@ namespace Stimulsoft.Report
         }
 
         public void RegBusinessObject(string name, object value) => BusinessObjectsStore.Add(value);
-
-        /// <summary>The stand-in has no script to compile: the compiled report is a copy that shares the data.</summary>
-        public void Compile()
-        {
-            CompilerResults = new CompilerResults(new TempFileCollection());
-            CompiledReport = new StiReport();
-            CompiledReport.LoadFromXml(ToXml(false));
-            CompiledReport.DataStore.AddRange(DataStore);
-            CompiledReport.BusinessObjectsStore.AddRange(BusinessObjectsStore);
-        }
 
         public void Render() => Render(true);
 
@@ -179,7 +167,7 @@ namespace Stimulsoft.Report
         #endregion
     }
 
-    public class StiPagesCollection : List<StiPage>
+    public partial class StiPagesCollection : List<StiPage>
     {
     }
 }

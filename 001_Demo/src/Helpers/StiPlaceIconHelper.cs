@@ -1,5 +1,4 @@
 using System.IO;
-using Stimulsoft.Wizard.Wpf.Info.Helper;
 
 namespace Demo.Helpers;
 

@@ -2,7 +2,6 @@ using System.IO;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Check;
 using System.Runtime.InteropServices;
-using Stimulsoft.Wizard.Wpf.Info.Helper;
 
 namespace Demo.Helpers;
 

@@ -85,6 +85,18 @@ namespace Demo.Helpers
 			return Task.Run(() => GetThumbnailFromTemplate(path));
 		}
 
+		/// <summary>
+		/// With skipImage only the path, name and dashboard flag are read; no image is read or made.
+		/// </summary>
+		internal static StiThumbnailReport GetThumbnailFromTemplate(string path, bool skipImage)
+		{
+			if (!skipImage)
+				return GetThumbnailFromTemplate(path);
+
+			var reportInfo = StiReportInfoHelper.GetReportInfo(path);
+			return new StiThumbnailReport { Path = path, Name = reportInfo.ReportName, IsDbs = reportInfo.ContainsDbs };
+		}
+
 		internal static StiThumbnailReport GetThumbnailFromTemplate(string path)
 		{            
 			var result = new StiThumbnailReport {Path = path, Image = GetThumbnail(path)};
@@ -100,7 +112,7 @@ namespace Demo.Helpers
             // return leaves unset.
             var reportInfo = StiReportInfoHelper.GetReportInfo(path);
             result.Name = reportInfo.ReportName;
-            result.IsDbs = reportInfo.IsDbs;
+            result.IsDbs = reportInfo.ContainsDbs;
             cacheDbs[path] = result.IsDbs;
 
 		    if (result.Image != null) return result;
@@ -137,7 +149,7 @@ namespace Demo.Helpers
 		                    // Dashboards use double the report size, and double again at the 200%
 		                    // scale.
 		                    var size = ImageSize * 2;
-		                    if (StiScale.Id == SystemScaleID.Detect_200P)
+		                    if (StiScale.Id == SystemScaleID.vs200p)
 		                        size *= 2;
 
 		                    if (report.Pages[0].Report == null)

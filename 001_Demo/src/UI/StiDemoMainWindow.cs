@@ -23,8 +23,7 @@ using Stimulsoft.Controls.Wpf.Helpers;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dashboard.Helpers;
 using Stimulsoft.Report.Wpf;
-using Stimulsoft.Wizard.Wpf.Info;
-using Stimulsoft.Wizard.Wpf.Info.Helper;
+using Demo.Controls;
 using Demo.Helpers;
 using Demo.Objects;
 using Application = System.Windows.Application;
@@ -1036,7 +1035,7 @@ namespace Demo.UI
                         }
                     }
 
-                    foreach (var mi in arr.OrderBy(x => x.Name))
+                    foreach (var mi in arr.OrderBy(x => x.Header as string))
                     {
                         biSelectLanguageContent.Children.Add(mi);
                     }

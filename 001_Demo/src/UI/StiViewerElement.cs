@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Demo.Helpers;
 using Stimulsoft.Base;
-using Stimulsoft.Base.Serializing;
 using Stimulsoft.Controls.Wpf;
 using Stimulsoft.Controls.Wpf.Exceptions;
 using Stimulsoft.Dashboard.Viewer.Wpf;
@@ -17,8 +16,6 @@ using Stimulsoft.Report.Dashboard.Helpers;
 using Stimulsoft.Report.Viewer;
 using Stimulsoft.Report.Wpf;
 using Stimulsoft.Report.Wpf.Events;
-using Stimulsoft.Wizard.Wpf.Info;
-using Stimulsoft.Wizard.Wpf.Info.Helper;
 
 namespace Demo.UI
 {

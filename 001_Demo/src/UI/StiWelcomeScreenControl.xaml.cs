@@ -6,13 +6,12 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
+using Stimulsoft.Base;
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Controls.Wpf;
 using Stimulsoft.Controls.Wpf.ControlsV3;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dashboard;
-using Stimulsoft.Wizard.Wpf.Info;
-using Stimulsoft.Wizard.Wpf.Info.Helper;
 
 namespace Demo.UI
 {
@@ -96,7 +95,8 @@ namespace Demo.UI
 						// Loads are awaited one by one, so thumbnails are added in sequence rather
 						// than all at once.
 						var wizardReport = await this.mainWindow.LoadReportFileAsync(fileIndex, file, 
-							isWizard: false);
+							skipImage: false);
+						if (wizardReport == null) continue;
 
 						BitmapImage image = null;
 						// Without image bytes the Image keeps a null source, but the button is
@@ -187,6 +187,7 @@ namespace Demo.UI
 						// A known wizard file is loaded as a wizard, and its picture comes from an
 						// application resource instead of the file's image bytes.
 						var wizardReport = await this.mainWindow.LoadReportFileAsync(fileIndex, file, wizardInfo != null);
+						if (wizardReport == null) continue;
 
 						var imageControl = new Image()
 						{
@@ -314,7 +315,7 @@ namespace Demo.UI
 		{
 			e.Handled = true;
 
-			StiSettings.Set("DemoApp", "StartCategory", (int)StiReportDemoCategoryType.Reports, false);
+			StiSettings.Set("DemoApp", "StartCategory", (int)StiDemoStartCategory.Reports, false);
 			// Stores the inverse of the checkbox. Checked stores false, and an indeterminate
 			// (null) state counts as unchecked. Settings are saved before the screen is hidden.
 			StiSettings.Set("DemoApp", "ShowWelcomeScreen2023.1.6.0", this.checkBoxDoNotShowAgain.IsChecked != true);
@@ -329,7 +330,7 @@ namespace Demo.UI
 		{
 			e.Handled = true;
 
-			StiSettings.Set("DemoApp", "StartCategory", (int)StiReportDemoCategoryType.Dashboards, false);
+			StiSettings.Set("DemoApp", "StartCategory", (int)StiDemoStartCategory.Dashboards, false);
 			StiSettings.Set("DemoApp", "ShowWelcomeScreen2023.1.6.0", this.checkBoxDoNotShowAgain.IsChecked != true);
 			StiSettings.Save();
 

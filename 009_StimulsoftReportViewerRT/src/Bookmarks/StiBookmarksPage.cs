@@ -187,7 +187,7 @@ namespace Stimulsoft.Report.Viewer.RT.Bookmarks
 
             StiViewerHelperInternal.Command.AddCommand(new StiGotoBookmarkViewerCommand(_steps));
             // After the command is queued, going back to this page is blocked.
-            this.LockGoBack();
+            this.LockGoBack(true);
         }
 
         #endregion

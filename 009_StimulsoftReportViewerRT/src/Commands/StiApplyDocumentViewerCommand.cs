@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Stimulsoft.Report.Components;
-using Stimulsoft.Report; using Stimulsoft.Report.Export; using Stimulsoft.Report.Dictionary; using Stimulsoft.Report.Viewer;using Stimulsoft.Report.Events;
+using Stimulsoft.Report; using Stimulsoft.Report.Export; using Stimulsoft.Report.Dictionary; using Stimulsoft.Report.Viewer;
 
 namespace Stimulsoft.Report.Viewer.RT.Commands
 {
@@ -95,10 +95,10 @@ namespace Stimulsoft.Report.Viewer.RT.Commands
             }
             else
             {
-                // Collects the path texts without the last entry, from the nearest ancestor up to
-                // the root. With a path of root, A, B, C this gives B, A, root.
+                // Collects the path texts from the last entry up to the root. With a path of root,
+                // A, B, C this gives C, B, A, root.
                 var bookmarks = new List<string>();
-                int i = _bookmarks.Count - 1;
+                int i = _bookmarks.Count;
                 while (--i >= 0)
                 {
                     bookmarks.Add(_bookmarks[i].Text);
@@ -108,7 +108,7 @@ namespace Stimulsoft.Report.Viewer.RT.Commands
                 StiComponent component = null;
                 StiPage page = null;
                 i = bookmarks.Count;
-                // Reads the list backwards, from root down to B. Each level's search resumes at
+                // Reads the list backwards, from root down to C. Each level's search resumes at
                 // the index where its parent was found, so the matches follow document order.
                 while (--i >= 0)
                 {

@@ -52,8 +52,10 @@ namespace Stimulsoft.Report.Viewer.RT.Export
         internal static void ShowProgressRing(Grid grid)
         {
             // The loading control is added to row 1 as the last child, which is what
-            // HideProgressRing depends on.
-            grid.Children.AddToGrid(new StiLoadingControl(), 1);
+            // HideProgressRing depends on. It starts hidden, so it is shown first.
+            var loadingControl = new StiLoadingControl();
+            loadingControl.Show();
+            grid.Children.AddToGrid(loadingControl, 1);
         }
 
         internal static void HideProgressRing(Grid grid)

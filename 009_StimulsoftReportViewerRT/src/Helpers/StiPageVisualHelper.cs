@@ -17,7 +17,6 @@ using Windows.UI.Xaml.Navigation;
 using Windows.Storage;
 using Windows.Storage.Pickers;
 using Stimulsoft.Base.RT;
-using Stimulsoft.Base.RT.Drawing;
 using Stimulsoft.Report.RT;
 using Stimulsoft.Base.RT.Extensions;
 using Stimulsoft.Report.RT.Helpers;

@@ -3,7 +3,6 @@ using Windows.Foundation;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Stimulsoft.Base.Drawing;
-using Stimulsoft.Base.Json.Linq;
 using Stimulsoft.Report.Chart;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Viewer.RT.Commands;

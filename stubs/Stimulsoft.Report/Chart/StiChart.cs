@@ -7,7 +7,7 @@ using Stimulsoft.Report.Export;
 
 namespace Stimulsoft.Report.Chart
 {
-    public class StiChart : StiComponent
+    public partial class StiChart : StiComponent
     {
         public Image GetImage(ref float zoom, StiExportFormat format) => StiComponentImage.GetBlankImage(this, zoom);
     }

@@ -7,9 +7,9 @@ using System.Xml.Linq;
 
 namespace Stimulsoft.Report.Dictionary
 {
-    public class StiDictionary
+    public partial class StiDictionary
     {
-        public List<StiVariable> Variables { get; } = new List<StiVariable>();
+        public StiVariablesCollection Variables { get; } = new StiVariablesCollection();
         public bool IsConnected { get; private set; }
 
         public void Connect() => IsConnected = true;
@@ -32,7 +32,13 @@ namespace Stimulsoft.Report.Dictionary
         }
     }
 
-    public class StiVariable
+    public class StiVariablesCollection : List<StiVariable>
+    {
+        /// <summary>The first variable of the name; null when there is none.</summary>
+        public StiVariable this[string name] => this.FirstOrDefault(v => v.Name == name);
+    }
+
+    public partial class StiVariable
     {
         public string Name { get; set; }
         public string Value { get; set; }

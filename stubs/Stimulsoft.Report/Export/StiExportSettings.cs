@@ -1,11 +1,12 @@
 // Stand-in for the vendor's export settings: one class per format with the options the callers set.
 // The plain exports of the stand-in honour the page range and the text encodings; the other options
-// are kept but change nothing in the plain layout.
+// are kept but change nothing in the plain layout. The text export's encoding is net48 only
+// (StiExportSettings.Net48.cs): the Windows Runtime's is another type.
 using System.Text;
 
 namespace Stimulsoft.Report.Export
 {
-    public class StiExportSettings
+    public partial class StiExportSettings
     {
         public StiPagesRange PageRange { get; set; } = StiPagesRange.All;
     }
@@ -42,7 +43,7 @@ namespace Stimulsoft.Report.Export
         public float ImageQuality { get; set; } = 0.75f;
     }
 
-    public class StiHtmlExportSettings : StiExportSettings
+    public partial class StiHtmlExportSettings : StiExportSettings
     {
         public double Zoom { get; set; } = 1;
         public System.Drawing.Imaging.ImageFormat ImageFormat { get; set; } = System.Drawing.Imaging.ImageFormat.Png;
@@ -54,7 +55,7 @@ namespace Stimulsoft.Report.Export
     {
     }
 
-    public class StiTxtExportSettings : StiExportSettings
+    public partial class StiTxtExportSettings : StiExportSettings
     {
         public bool KillSpaceLines { get; set; } = true;
         public bool PutFeedPageCode { get; set; } = true;
@@ -63,7 +64,6 @@ namespace Stimulsoft.Report.Export
         public StiTxtBorderType BorderType { get; set; }
         public float ZoomX { get; set; } = 1;
         public float ZoomY { get; set; } = 1;
-        public Encoding Encoding { get; set; } = new UTF8Encoding(false);
     }
 
     public class StiRtfExportSettings : StiExportSettings
@@ -74,7 +74,7 @@ namespace Stimulsoft.Report.Export
         public bool UsePageHeadersAndFooters { get; set; }
     }
 
-    public class StiWord2007ExportSettings : StiExportSettings
+    public partial class StiWord2007ExportSettings : StiExportSettings
     {
         public float ImageResolution { get; set; } = 100;
         public float ImageQuality { get; set; } = 0.75f;

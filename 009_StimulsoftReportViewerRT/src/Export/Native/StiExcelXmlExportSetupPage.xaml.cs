@@ -69,7 +69,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             this.appBar = (global::Windows.UI.Xaml.Controls.AppBar)this.FindName("appBar");
             this.buttonExport = (global::Stimulsoft.Helper.RT.Controls.StiButton)this.FindName("buttonExport");
             this.gridRoot = (global::Windows.UI.Xaml.Controls.Grid)this.FindName("gridRoot");
-            this.pagesRange = (global::Stimulsoft.Report.Viewer.RT.Export.Native.StiPagesRangeControl)this.FindName("pagesRange");
+            this.pagesRange = (global::Stimulsoft.Report.Viewer.RT.Export.StiPagesRangeControl)this.FindName("pagesRange");
             this.line1 = (global::Windows.UI.Xaml.Shapes.Polyline)this.FindName("line1");
             this.checkBoxOpenAfterExport = (global::Windows.UI.Xaml.Controls.ToggleSwitch)this.FindName("checkBoxOpenAfterExport");
         }

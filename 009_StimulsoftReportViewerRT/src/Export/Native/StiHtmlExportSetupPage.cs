@@ -18,6 +18,7 @@ using Windows.UI.Xaml.Shapes;
 using Stimulsoft.Helper.RT.Controls;
 using Windows.UI.Core;
 using Windows.UI.Xaml.Automation;
+using Windows.ApplicationModel;
 using Windows.Storage;
 using Windows.Foundation;
 using Stimulsoft.Base;

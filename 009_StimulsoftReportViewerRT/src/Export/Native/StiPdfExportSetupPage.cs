@@ -148,9 +148,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         private void SaveSettings()
         {
             StiSettings.Set(this.Name, "OpenAfterExport", this.checkBoxOpenAfterExport.IsOn);
-            // The slider value is a double and is stored as such, and the constructor reads it
-            // back with GetInt, defaulting to 100 when nothing is saved yet.
-            StiSettings.Set(this.Name, "ImageQuality", this.sliderImageQuality.Value);
+            // Stored as an integer, as the constructor reads it back with GetInt (100 when nothing is saved yet).
+            StiSettings.Set(this.Name, "ImageQuality", (int)this.sliderImageQuality.Value);
             StiSettings.Set(this.Name, "StandardPdfFonts", this.checkBoxStandardPdfFonts.IsOn);
             StiSettings.Set(this.Name, "Compressed", this.checkBoxCompressed.IsOn);
         }

@@ -185,11 +185,11 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             {
                 StiExportReportPage.ShowProgressRing(gridRoot);
                 
-                // The header, footer and empty space toggles are stored as settings but are not
-                // passed to the export here.
                 var settings = new StiWord2007ExportSettings
                 {
                     PageRange = pagesRange.GetPagesRange(),
+                    UsePageHeadersAndFooters = checkBoxUsePageHeadersAndFooters.IsOn,
+                    RemoveEmptySpaceAtBottom = checkboxRemoveEmptySpaceAtBottom.IsOn,
                     ImageResolution = float.Parse(((ComboBoxItem)comboBoxImageResolution.SelectedItem).Content.ToString().Replace("%", string.Empty).Trim()),
                     ImageQuality = (float)(sliderImageQuality.Value / 100),                
                     OpenAfterExport = checkBoxOpenAfterExport.IsOn

@@ -4,7 +4,6 @@ using Windows.Storage;
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Report.Export;
 using Stimulsoft.Report.Viewer.RT.Commands;
-using Stimulsoft.Report.Viewer.RT.Controls.PagesRange;
 using Windows.Storage.Pickers;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Automation;

@@ -9,7 +9,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
 using Stimulsoft.Helper.RT;
-using Stimulsoft.Report.Viewer.RT.Properties;
 using Windows.UI.Xaml.Media.Imaging;
 using TextBox = Windows.UI.Xaml.Controls.TextBox;
 

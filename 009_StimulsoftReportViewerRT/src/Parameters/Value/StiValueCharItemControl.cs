@@ -21,10 +21,9 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 		{
 			get
 			{
-                // The result comes only from the last drop-down pick, not from typed text, so it
-                // is null until a choice is made.
-                if (_checkBoxNotAssigned.IsChecked == true || _oldValue == null) return null;
-                string _tmpValue = _oldValue.Key.ToString();
+                // The key of the last drop-down pick; before a pick, the text of the box.
+                if (_checkBoxNotAssigned.IsChecked == true) return null;
+                string _tmpValue = _oldValue == null ? _textBox.Text : _oldValue.Key.ToString();
                 // An empty key gives a space; otherwise only the first character is used, e.g. key
                 // "ab" gives 'a'.
                 return _tmpValue.Length == 0 ? ' ' : _tmpValue.ToCharArray()[0];

@@ -7,10 +7,9 @@ using Windows.Storage.Streams;
 using Windows.UI.Xaml.Shapes;
 using Stimulsoft.Report;
 using Stimulsoft.Base.Localization;
-using Stimulsoft.Report.Variables;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Base.Drawing;
-using Stimulsoft.Base.Serializing;
+using Stimulsoft.Report.Dictionary;
 using Windows.UI.Xaml.Automation.Peers;
 using Windows.Storage.Pickers;
 using Windows.Storage;
@@ -61,6 +60,23 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 		{            
             this.InitializeComponent();
 		}
+
+        /// <summary>
+        /// Shows the variable's image (its Base64 text) once loaded, and offers the images of its
+        /// dialog info in the drop-down.
+        /// </summary>
+        public StiValueImageItemControl(StiVariable variable) : this()
+        {
+            this._imageStr = variable.ValueObject as string ?? variable.Value;
+            this.Loaded += StiValueImageItemControlLoaded;
+
+            var listValues = new System.Collections.Generic.List<StiDialogInfoValue>();
+            foreach (var item in variable.DialogInfo.GetDialogInfoItems(typeof(string)))
+                listValues.Add(new StiDialogInfoValue(item.KeyObject, item.Value));
+            this._dropDownButton.ListValues = listValues;
+            if (listValues.Count == 0) this._dropDownButton.Visibility = Visibility.Collapsed;
+            else this._dropDownButton.ItemChanged += DropDownButtonItemChanged;
+        }
 
         #region Methods
         private void InitializeComponent()

@@ -27,13 +27,15 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
         {
             get
             {
-                // A ticked "not assigned" box wins over any picked item; a typed value that was
-                // never picked from the list is not returned, only the key of the last picked
-                // item.
-                if (_checkBoxNotAssigned.IsChecked == true || _oldValue == null || _oldValue.Key == null) 
+                // A ticked "not assigned" box wins over any picked item. The key of the last picked
+                // item, unless values may be typed (the box then holds the key) or none was picked:
+                // then the typed number, null when the text is not one.
+                if (_checkBoxNotAssigned.IsChecked == true) 
                     return null;
 
-                return _oldValue.Key;
+                if (_oldValue != null && !_allowUserValue) return _oldValue.Key;
+                long value;
+                return long.TryParse(_textBox.Text, out value) ? (object)value : null;
             }
         }
 

@@ -23,9 +23,9 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
         #region IStiValueItemControl
         public object Value
         {
-            // Returns the empty string, not null, before any item is picked; text typed by hand is
-            // not returned.
-            get { return _oldValue == null ? string.Empty : _oldValue.Key; }
+            // The key of the last picked item, unless values may be typed (the box then holds the
+            // key) or none was picked: then the text of the box.
+            get { return _oldValue == null || _allowUserValues ? _textBox.Text : _oldValue.Key; }
         }
 
         public StiRequestFromUserType RequestFromUserType

@@ -1,0 +1,18 @@
+// Written by hand in place of the UWP XAML compiler's part for StiDbfExportSetupPage.xaml (no such compiler here; the page loads its XAML itself).
+namespace Stimulsoft.Report.Viewer.RT.Export.Native
+{
+    partial class StiDbfExportSetupPage
+    {
+        private global::Windows.UI.Xaml.Controls.AppBar appBar;
+        private global::Stimulsoft.Helper.RT.Controls.StiButton buttonExport;
+        private global::Windows.UI.Xaml.Controls.Grid gridRoot;
+        private global::Stimulsoft.Report.Viewer.RT.Export.StiPagesRangeControl pagesRange;
+        private global::Windows.UI.Xaml.Shapes.Polyline line1;
+        private global::Windows.UI.Xaml.Controls.TextBlock expanderExportSettings;
+        private global::Windows.UI.Xaml.Controls.ToggleSwitch checkBoxOpenAfterExport;
+        private global::Windows.UI.Xaml.Controls.TextBlock labelEncoding;
+        private global::Windows.UI.Xaml.Controls.ComboBox comboBoxEncoding;
+
+        private bool _contentLoaded;
+    }
+}

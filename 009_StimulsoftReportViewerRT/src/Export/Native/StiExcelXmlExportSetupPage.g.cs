@@ -1,0 +1,15 @@
+// Written by hand in place of the UWP XAML compiler's part for StiExcelXmlExportSetupPage.xaml (no such compiler here; the page loads its XAML itself).
+namespace Stimulsoft.Report.Viewer.RT.Export.Native
+{
+    partial class StiExcelXmlExportSetupPage
+    {
+        private global::Windows.UI.Xaml.Controls.AppBar appBar;
+        private global::Stimulsoft.Helper.RT.Controls.StiButton buttonExport;
+        private global::Windows.UI.Xaml.Controls.Grid gridRoot;
+        private global::Stimulsoft.Report.Viewer.RT.Export.StiPagesRangeControl pagesRange;
+        private global::Windows.UI.Xaml.Shapes.Polyline line1;
+        private global::Windows.UI.Xaml.Controls.ToggleSwitch checkBoxOpenAfterExport;
+
+        private bool _contentLoaded;
+    }
+}

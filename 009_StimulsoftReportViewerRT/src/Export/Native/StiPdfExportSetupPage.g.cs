@@ -1,0 +1,24 @@
+// Written by hand in place of the UWP XAML compiler's part for StiPdfExportSetupPage.xaml (no such compiler here; the page loads its XAML itself).
+namespace Stimulsoft.Report.Viewer.RT.Export.Native
+{
+    partial class StiPdfExportSetupPage
+    {
+        private global::Windows.UI.Xaml.Controls.AppBar appBar;
+        private global::Stimulsoft.Helper.RT.Controls.StiButton buttonExport;
+        private global::Windows.UI.Xaml.Controls.Grid gridRoot;
+        private global::Stimulsoft.Report.Viewer.RT.Export.StiPagesRangeControl pagesRange;
+        private global::Windows.UI.Xaml.Shapes.Line line1;
+        private global::Windows.UI.Xaml.Controls.TextBlock groupBoxImageQuality;
+        private global::Windows.UI.Xaml.Controls.Slider sliderImageQuality;
+        private global::Windows.UI.Xaml.Controls.ToggleSwitch checkBoxStandardPdfFonts;
+        private global::Windows.UI.Xaml.Controls.ToggleSwitch checkBoxCompressed;
+        private global::Windows.UI.Xaml.Controls.ToggleSwitch checkBoxOpenAfterExport;
+        private global::Windows.UI.Xaml.Controls.TextBlock label1;
+        private global::Windows.UI.Xaml.Controls.TextBlock label2;
+        private global::Windows.UI.Xaml.Controls.TextBlock label3;
+        private global::Windows.UI.Xaml.Controls.TextBlock label4;
+        private global::Windows.UI.Xaml.Controls.TextBlock label5;
+
+        private bool _contentLoaded;
+    }
+}

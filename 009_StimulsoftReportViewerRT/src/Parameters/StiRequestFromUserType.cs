@@ -1,0 +1,55 @@
+namespace Stimulsoft.Report.Viewer.RT.Parameters
+{
+    /// <summary>
+    /// The kind of value a parameter editor asks the user for.
+    /// </summary>
+    internal enum StiRequestFromUserType
+    {
+        String,
+        DialogValueBool,
+        DialogValueNullableBool,
+        DialogValueChar,
+        DialogValueNullableChar,
+        TimeSpan,
+        TimeSpanNotAssigned,
+        DateTime,
+        DateTimeNotAssigned,
+        Guid,
+        GuidNotAssigned,
+        Image,
+        LongNumericShort,
+        LongNumericShortNotAssigned,
+        LongNumericInt,
+        LongNumericIntNotAssigned,
+        LongNumericLong,
+        LongNumericLongNotAssigned,
+        LongNumericSbyte,
+        LongNumericSbyteNotAssigned,
+        LongNumericUshort,
+        LongNumericUshortNotAssigned,
+        LongNumericUint,
+        LongNumericUintNotAssigned,
+        LongNumericUlong,
+        LongNumericUlongNotAssigned,
+        LongNumericByte,
+        LongNumericByteNotAssigned,
+        DoubleNumericFloat,
+        DoubleNumericFloatNotAssigned,
+        DoubleNumericDouble,
+        DoubleNumericDoubleNotAssigned,
+        DoubleNumericDecimal,
+        DoubleNumericDecimalNotAssigned,
+        StringRange,
+        RangeString,
+        RangeDateTime,
+        DialogRangeTimeSpan,
+        RangeDouble,
+        RangeFloat,
+        RangeDecimal,
+        GuidRange,
+        ByteRange,
+        ShortRange,
+        IntRange,
+        LongRange
+    }
+}

@@ -1,0 +1,154 @@
+// Stand-in for the vendor's WPF report viewer: a main tool bar (Open, Close), the rendered pages of its report
+// (at 100% or fitted to the width), a view-mode tool bar (the zoom) and a page tool bar (first page, count).
+// Open loads a document or template of the stand-in (a template is rendered) and raises ReportOpened.
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Microsoft.Win32;
+using Stimulsoft.Base.Localization;
+using Stimulsoft.Report.Viewer;
+using Stimulsoft.Report.Wpf.Events;
+
+namespace Stimulsoft.Report.Wpf
+{
+    public class StiWpfViewerControl : DockPanel, IDisposable
+    {
+        readonly Button buttonOpen = new Button { Margin = new Thickness(2), Padding = new Thickness(6, 2, 6, 2) };
+        readonly Button buttonClose = new Button { Margin = new Thickness(2), Padding = new Thickness(6, 2, 6, 2) };
+        readonly Button buttonZoom100 = new Button { Content = "100%", Margin = new Thickness(2) };
+        readonly Button buttonPageWidth = new Button { Margin = new Thickness(2) };
+        readonly Button buttonFirstPage = new Button { Margin = new Thickness(2) };
+        readonly TextBlock labelPages = new TextBlock { Margin = new Thickness(6, 0, 6, 0), VerticalAlignment = VerticalAlignment.Center };
+        readonly StackPanel pages = new StackPanel();
+        readonly ScrollViewer scrollViewer = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, Background = Brushes.LightGray };
+        StiReport report;
+        StiZoomMode zoomMode;
+
+        public StiWpfViewerControl()
+        {
+            MainToolBar = ToolBar(Dock.Top, buttonOpen, buttonClose);
+            var footer = new DockPanel();
+            SetDock(footer, Dock.Bottom);
+            ViewModeToolBar = ToolBar(Dock.Left, buttonZoom100, buttonPageWidth);
+            PageControlToolBar = ToolBar(Dock.Right, buttonFirstPage, labelPages);
+            footer.Children.Add(ViewModeToolBar);
+            footer.Children.Add(PageControlToolBar);
+            Children.Add(MainToolBar);
+            Children.Add(footer);
+            scrollViewer.Content = pages;
+            Children.Add(scrollViewer);
+
+            buttonOpen.Click += (sender, e) => Open();
+            buttonClose.Click += (sender, e) => Window.GetWindow(this)?.Close();
+            buttonZoom100.Click += (sender, e) => ZoomMode = StiZoomMode.Default;
+            buttonPageWidth.Click += (sender, e) => ZoomMode = StiZoomMode.PageWidth;
+            buttonFirstPage.Click += (sender, e) => InvokePageFirst();
+            scrollViewer.SizeChanged += (sender, e) => ApplyZoom();
+            Localize();
+        }
+
+        static Border ToolBar(Dock dock, params UIElement[] items)
+        {
+            var panel = new StackPanel { Orientation = Orientation.Horizontal };
+            foreach (var item in items) panel.Children.Add(item);
+            var toolBar = new Border { Child = panel, Background = Brushes.WhiteSmoke, BorderBrush = Brushes.LightGray, BorderThickness = new Thickness(1) };
+            SetDock(toolBar, dock);
+            return toolBar;
+        }
+
+        public Border MainToolBar { get; }
+        public Border ViewModeToolBar { get; }
+        public Border PageControlToolBar { get; }
+
+        public bool ShowClose
+        {
+            get => buttonClose.Visibility == Visibility.Visible;
+            set => buttonClose.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>The stand-in viewer has no edit command; the flag is only kept.</summary>
+        public bool UseDesignerWinFormsForEditReport { get; set; }
+
+        public StiZoomMode ZoomMode
+        {
+            get => zoomMode;
+            set
+            {
+                zoomMode = value;
+                ApplyZoom();
+            }
+        }
+
+        public StiReport Report
+        {
+            get => report;
+            set
+            {
+                report = value;
+                Refresh();
+            }
+        }
+
+        public event EventHandler<StiReportOpenedInViewerEventArgs> ReportOpened;
+
+        public void Localize()
+        {
+            buttonOpen.Content = StiLocalization.Get("Buttons", "Open");
+            buttonClose.Content = StiLocalization.Get("Buttons", "Close");
+            buttonPageWidth.Content = StiLocalization.Get("Zoom", "PageWidth");
+            buttonFirstPage.Content = StiLocalization.Get("Buttons", "FirstPage");
+            Refresh();
+        }
+
+        /// <summary>Draws the report's rendered pages again.</summary>
+        public void Refresh()
+        {
+            pages.Children.Clear();
+            var rendered = report?.RenderedPages;
+            if (rendered != null)
+                foreach (var page in rendered) pages.Children.Add(StiPageView.Create(page));
+            labelPages.Text = string.Format("{0} {1}", rendered?.Count ?? 0, StiLocalization.Get("Report", "Pages"));
+            ApplyZoom();
+        }
+
+        public void InvokePageFirst() => scrollViewer.ScrollToTop();
+
+        void ApplyZoom()
+        {
+            var widest = report?.RenderedPages.Select(p => p.Width + 18).DefaultIfEmpty(0).Max() ?? 0;
+            var scale = zoomMode == StiZoomMode.PageWidth && widest > 0 && scrollViewer.ViewportWidth > 0 ? scrollViewer.ViewportWidth / widest : 1;
+            pages.LayoutTransform = new ScaleTransform(scale, scale);
+        }
+
+        void Open()
+        {
+            var dialog = new OpenFileDialog { Filter = "Documents and templates|*.mdc;*.mrt|All files|*.*" };
+            if (dialog.ShowDialog(Window.GetWindow(this)) != true) return;
+            var opened = new StiReport().Load(dialog.FileName);
+            if (!opened.IsRendered) opened.Render();
+            Report = opened;
+            ReportOpened?.Invoke(this, new StiReportOpenedInViewerEventArgs(dialog.FileName));
+        }
+
+        public void Dispose()
+        {
+            report = null;
+            pages.Children.Clear();
+        }
+    }
+}
+
+namespace Stimulsoft.Report.Wpf.Events
+{
+    public class StiReportOpenedInViewerEventArgs : EventArgs
+    {
+        public StiReportOpenedInViewerEventArgs(string fileName)
+        {
+            FileName = fileName;
+        }
+
+        public string FileName { get; }
+    }
+}
