@@ -78,19 +78,15 @@ namespace Stimulsoft.Dashboard.Components
 
 namespace Stimulsoft.Report.Dashboard.Helpers
 {
-    /// <summary>The dashboards whose thumbnail model is built (between Add and Remove).</summary>
+    /// <summary>Marks a dashboard while its thumbnail is made; the stand-in's thumbnails need no model.</summary>
     public static class StiDbsThumbnaiModelHelper
     {
-        static readonly HashSet<StiPage> pages = new HashSet<StiPage>();
-
         public static void Add(StiPage page)
         {
-            lock (pages) pages.Add(page);
         }
 
         public static void Remove(StiPage page)
         {
-            lock (pages) pages.Remove(page);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Stimulsoft.Report
     public partial class StiReport
     {
         public StiProgressInformation Progress { get; set; }
-        public bool IsStopped { get; set; }
+        public bool IsStopped { get; }
     }
 }
 

@@ -51,6 +51,7 @@ namespace Stimulsoft.Report
             foreach (var page in Pages)
             {
                 var rendered = new StiPage { Name = page.Name, Width = page.Width, Height = page.Height, Report = this };
+                CopyPageSettings(page, rendered);
                 double top = 0;
                 foreach (var component in page.Components)
                     foreach (var copy in RenderComponent(component))
@@ -63,6 +64,9 @@ namespace Stimulsoft.Report
             }
             IsRendered = true;
         }
+
+        /// <summary>The page settings that only one target's parts have (the Windows Runtime's margins, orientation, ...).</summary>
+        partial void CopyPageSettings(StiPage page, StiPage rendered);
 
         IEnumerable<StiComponent> RenderComponent(StiComponent component)
         {

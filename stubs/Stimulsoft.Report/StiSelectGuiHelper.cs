@@ -1,12 +1,12 @@
-// Stand-in for the vendor's GUI selection: remembers which user interface the program chose.
+// Stand-in for the vendor's GUI selection: the stand-in has one user interface per program, so there is nothing to choose.
 using Stimulsoft.Base;
 
 namespace Stimulsoft.Report
 {
     public static class StiSelectGuiHelper
     {
-        public static StiGuiMode SelectedGui { get; private set; }
-
-        public static void SelectGui(StiGuiMode mode) => SelectedGui = mode;
+        public static void SelectGui(StiGuiMode mode)
+        {
+        }
     }
 }

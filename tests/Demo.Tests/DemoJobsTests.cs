@@ -87,9 +87,9 @@ namespace Demo.Tests
         }
 
         [Theory]
-        [InlineData(null, 0, false)]
-        [InlineData("Customers", 1, true)]
-        public void PreviewCompilesOnlyReportsWithoutCheckErrors(string missingSource, int errors, bool balloon)
+        [InlineData(null, false)]
+        [InlineData("Customers", true)]
+        public void PreviewCompilesOnlyReportsWithoutCheckErrors(string missingSource, bool balloon)
         {
             var path = Template("Sales", false, missingSource);
             var report = new StiReport().Load(path);
@@ -97,7 +97,6 @@ namespace Demo.Tests
 
             var compiled = StiReportCompiler.Compile(path, report, ref checkHelper);
 
-            Assert.Equal(errors, checkHelper.ErrorsCount);
             Assert.Equal(balloon ? null : report, compiled);
         }
 

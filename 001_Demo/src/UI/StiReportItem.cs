@@ -40,6 +40,11 @@ namespace Demo.UI
 
         public string Path { get; }
 
+        /// <summary>
+        /// The thumbnail helper's cache is not safe for concurrent writers, so the entries load one at a time.
+        /// </summary>
+        private static readonly System.Threading.SemaphoreSlim loading = new System.Threading.SemaphoreSlim(1);
+
         public void UpdateImage(byte[] thumbnail)
         {
             if (thumbnail == null)
@@ -61,6 +66,7 @@ namespace Demo.UI
         /// </summary>
         private async void LoadImageAsync()
         {
+            await loading.WaitAsync();
             try
             {
                 var thumbnail = await StiThumbnailHelper.GetThumbnailFromTemplateAsync(this.Path);
@@ -68,6 +74,10 @@ namespace Demo.UI
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                loading.Release();
             }
         }
     }

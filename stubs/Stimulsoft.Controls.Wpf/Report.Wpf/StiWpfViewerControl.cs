@@ -1,5 +1,5 @@
 // Stand-in for the vendor's WPF report viewer: a main tool bar (Open, Close), the rendered pages of its report
-// (at 100% or fitted to the width), a view-mode tool bar (the zoom) and a page tool bar (first page, count).
+// (at 100% or fitted to the width, as ZoomMode says), and the view-mode and page tool bars, empty here.
 // Open loads a document or template of the stand-in (a template is rendered) and raises ReportOpened.
 using System;
 using System.Linq;
@@ -17,10 +17,6 @@ namespace Stimulsoft.Report.Wpf
     {
         readonly Button buttonOpen = new Button { Margin = new Thickness(2), Padding = new Thickness(6, 2, 6, 2) };
         readonly Button buttonClose = new Button { Margin = new Thickness(2), Padding = new Thickness(6, 2, 6, 2) };
-        readonly Button buttonZoom100 = new Button { Content = "100%", Margin = new Thickness(2) };
-        readonly Button buttonPageWidth = new Button { Margin = new Thickness(2) };
-        readonly Button buttonFirstPage = new Button { Margin = new Thickness(2) };
-        readonly TextBlock labelPages = new TextBlock { Margin = new Thickness(6, 0, 6, 0), VerticalAlignment = VerticalAlignment.Center };
         readonly StackPanel pages = new StackPanel();
         readonly ScrollViewer scrollViewer = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, Background = Brushes.LightGray };
         StiReport report;
@@ -31,8 +27,8 @@ namespace Stimulsoft.Report.Wpf
             MainToolBar = ToolBar(Dock.Top, buttonOpen, buttonClose);
             var footer = new DockPanel();
             SetDock(footer, Dock.Bottom);
-            ViewModeToolBar = ToolBar(Dock.Left, buttonZoom100, buttonPageWidth);
-            PageControlToolBar = ToolBar(Dock.Right, buttonFirstPage, labelPages);
+            ViewModeToolBar = ToolBar(Dock.Left);
+            PageControlToolBar = ToolBar(Dock.Right);
             footer.Children.Add(ViewModeToolBar);
             footer.Children.Add(PageControlToolBar);
             Children.Add(MainToolBar);
@@ -42,9 +38,6 @@ namespace Stimulsoft.Report.Wpf
 
             buttonOpen.Click += (sender, e) => Open();
             buttonClose.Click += (sender, e) => Window.GetWindow(this)?.Close();
-            buttonZoom100.Click += (sender, e) => ZoomMode = StiZoomMode.Default;
-            buttonPageWidth.Click += (sender, e) => ZoomMode = StiZoomMode.PageWidth;
-            buttonFirstPage.Click += (sender, e) => InvokePageFirst();
             scrollViewer.SizeChanged += (sender, e) => ApplyZoom();
             Localize();
         }
@@ -97,8 +90,6 @@ namespace Stimulsoft.Report.Wpf
         {
             buttonOpen.Content = StiLocalization.Get("Buttons", "Open");
             buttonClose.Content = StiLocalization.Get("Buttons", "Close");
-            buttonPageWidth.Content = StiLocalization.Get("Zoom", "PageWidth");
-            buttonFirstPage.Content = StiLocalization.Get("Buttons", "FirstPage");
             Refresh();
         }
 
@@ -109,7 +100,6 @@ namespace Stimulsoft.Report.Wpf
             var rendered = report?.RenderedPages;
             if (rendered != null)
                 foreach (var page in rendered) pages.Children.Add(StiPageView.Create(page));
-            labelPages.Text = string.Format("{0} {1}", rendered?.Count ?? 0, StiLocalization.Get("Report", "Pages"));
             ApplyZoom();
         }
 

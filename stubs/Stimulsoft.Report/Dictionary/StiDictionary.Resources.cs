@@ -6,12 +6,6 @@ namespace Stimulsoft.Report.Dictionary
 {
     public partial class StiDictionary
     {
-        public List<StiResource> Resources { get; } = new List<StiResource>();
-    }
-
-    public class StiResource
-    {
-        public string Name { get; set; }
-        public byte[] Content { get; set; }
+        public List<object> Resources { get; } = new List<object>();
     }
 }

@@ -1,10 +1,12 @@
 // Stand-in for the vendor's report components (see Components.cs): the members the Windows Runtime viewer
 // uses: a component's page, highlight, guid and bookmark; a page's paper (its size is the page's own
 // Width and Height, in hundredths of an inch), margins, orientation, border, brush, segments and
-// watermark; editable texts and check boxes; bookmarks.
+// watermark; editable texts and check boxes; bookmarks. The editable flag and the bookmark are saved as the
+// attributes Editable and Bookmark.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Xml.Linq;
 using Stimulsoft.Base.Drawing;
 using Windows.UI.Xaml.Media;
 
@@ -22,6 +24,18 @@ namespace Stimulsoft.Report.Components
         }
 
         public object BookmarkValue { get; set; }
+
+        partial void WriteMore(XElement element)
+        {
+            if ((this as IStiEditable)?.Editable == true) element.Add(new XAttribute("Editable", true));
+            if (BookmarkValue != null) element.Add(new XAttribute("Bookmark", BookmarkValue));
+        }
+
+        partial void ReadMore(XElement element)
+        {
+            if (this is IStiEditable editable) editable.Editable = (bool?)element.Attribute("Editable") == true;
+            BookmarkValue = (string)element.Attribute("Bookmark");
+        }
 
         public StiHighlightState HighlightState { get; set; }
 

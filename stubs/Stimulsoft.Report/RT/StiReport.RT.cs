@@ -14,6 +14,17 @@ namespace Stimulsoft.Report
         public bool IsEditedInViewer { get; set; }
 
         /// <summary>Renders at once; the task is already complete.</summary>
+        partial void CopyPageSettings(StiPage page, StiPage rendered)
+        {
+            rendered.Margins = page.Margins;
+            rendered.Orientation = page.Orientation;
+            rendered.Border = page.Border;
+            rendered.Brush = page.Brush;
+            rendered.SegmentPerWidth = page.SegmentPerWidth;
+            rendered.SegmentPerHeight = page.SegmentPerHeight;
+            rendered.Watermark = page.Watermark;
+        }
+
         public Task RenderAsync()
         {
             Render(false);

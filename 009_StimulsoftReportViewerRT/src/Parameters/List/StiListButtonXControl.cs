@@ -63,6 +63,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.List
                     list.Add(value);
                     continue;
                 }
+                if ("".Equals(value) && elementType != typeof(string)) continue;
                 try
                 {
                     list.Add(converter.ConvertFromString(null, CultureInfo.CurrentCulture, (string)value));

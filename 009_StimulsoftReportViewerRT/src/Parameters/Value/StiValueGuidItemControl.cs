@@ -29,8 +29,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
         #region IStiValueItemControl
         /// <summary>
         /// Null while "not assigned" is ticked. The key of the item picked last, unless values may
-        /// be typed (the box then holds the key); else the text of the box read as the variable's
-        /// type, null when it does not read as one.
+        /// be typed (the box then holds the key); else the text of the box read as a Guid, Guid.Empty
+        /// when it does not read as one.
         /// </summary>
         public object Value
         {

@@ -15,6 +15,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer.Editor
             if (comp == null) return;
 
             var rect = viewerControl.GetComponentRect(comp);
+            if (rect.IsEmpty) return;
             Editor = new StiEditorTextBox
             {
                 Text = ((IStiText)comp).Text.Value ?? string.Empty,

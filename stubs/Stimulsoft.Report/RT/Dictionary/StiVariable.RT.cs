@@ -1,8 +1,7 @@
 // Stand-in for the vendor's report dictionary (see Dictionary/StiDictionary.cs): what the Windows Runtime
 // viewer's parameters page uses: a variable's type, typed value and request from the user, its dialog info
-// (the items offered: keys, for a range also the ends in KeysTo, and display values, as invariant text;
-// with no keys the variable's items from its data column), the dialog items, and setting a variable of
-// the report by name.
+// (the items offered: the variable's items from its data column, as invariant text; a range item starts
+// and ends at its item), the dialog items, and setting a variable of the report by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,10 +27,7 @@ namespace Stimulsoft.Report.Dictionary
     {
         private readonly StiVariable variable;
 
-        public bool AllowUserValues { get; set; } = true;
-        public string[] Keys { get; set; }
-        public string[] KeysTo { get; set; }
-        public string[] Values { get; set; }
+        public bool AllowUserValues { get; } = true;
 
         public StiDialogInfo(StiVariable variable)
         {
@@ -40,18 +36,16 @@ namespace Stimulsoft.Report.Dictionary
 
         /// <summary>
         /// One item of the kind for the type (bool, char, string, long, TimeSpan, DateTime, double, decimal,
-        /// Guid, or one of their ranges) per key; a missing display value is the key's text, for a range "".
+        /// Guid, or one of their ranges) per item of the variable; its display value is the item's text, for a range "".
         /// </summary>
         public List<StiDialogInfoItem> GetDialogInfoItems(Type type)
         {
-            var keys = Keys ?? variable.Items.ToArray();
             var isRange = typeof(Range).IsAssignableFrom(type);
             var items = new List<StiDialogInfoItem>();
-            for (var index = 0; index < keys.Length; index++)
+            foreach (var key in variable.Items)
             {
-                var keyTo = KeysTo != null && index < KeysTo.Length ? KeysTo[index] : keys[index];
-                var item = CreateItem(type, keys[index], keyTo);
-                item.Value = Values != null && index < Values.Length ? Values[index] : isRange ? string.Empty : keys[index];
+                var item = CreateItem(type, key, key);
+                item.Value = isRange ? string.Empty : key;
                 items.Add(item);
             }
             return items;
