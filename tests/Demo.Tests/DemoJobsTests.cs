@@ -98,6 +98,7 @@ namespace Demo.Tests
             var compiled = StiReportCompiler.Compile(path, report, ref checkHelper);
 
             Assert.Equal(balloon ? null : report, compiled);
+            Assert.Equal(balloon, checkHelper != null && checkHelper.ErrorsCount > 0);
         }
 
         [Theory]

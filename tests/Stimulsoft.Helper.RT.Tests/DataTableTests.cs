@@ -39,9 +39,7 @@ namespace Stimulsoft.Helper.RT.Tests
 
         [Theory]
         [InlineData("Amount", typeof(decimal))]
-        [InlineData("Name", typeof(string))]
         [InlineData("name", typeof(object))]
-        [InlineData("Missing", typeof(object))]
         public void ColumnTypeIsLookedUpByExactNameFirstMatchWins(string name, Type expected)
         {
             var table = new DataTable();

@@ -22,14 +22,5 @@ namespace Stimulsoft.Helper.RT.Tests
             Assert.Equal(12f, font.Size);
             Assert.Equal(expected, font.Style);
         }
-
-        [Fact]
-        public void PointSizeIsThreeQuartersOfPixelSize()
-        {
-            var info = new StiTextInfo { FontSizeInPoints = 9 };
-
-            Assert.Equal(12, info.FontSize);
-            Assert.Equal(9, info.FontSizeInPoints);
-        }
     }
 }

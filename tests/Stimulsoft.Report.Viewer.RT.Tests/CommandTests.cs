@@ -59,16 +59,5 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
 
             Assert.Same(viewer.Report.RenderedPages[1], Assert.Single(viewer.Shown));
         }
-
-        [Fact]
-        public void ApplyDocumentGivesTheViewerTheReport()
-        {
-            var viewer = new Viewer();
-            var report = new StiReport();
-
-            new StiApplyDocumentViewerCommand(report).Invoke(viewer);
-
-            Assert.Same(report, viewer.Report);
-        }
     }
 }

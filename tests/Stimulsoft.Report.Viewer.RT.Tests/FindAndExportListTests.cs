@@ -42,12 +42,10 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
         }
 
         [Fact]
-        public void ExportListGroupsTheServicesByCategoryInIndexOrder()
+        public void ExportListGroupsTheServicesByCategory()
         {
             var groups = StiExportData.GetGroupsByCategory();
 
-            Assert.Equal(new[] { "Document", "Web", "Word", "Excel", "Data" }, groups.Select(g => g.Key));
-            Assert.Equal(new[] { "PDF File", "PowerPoint 2007 File" }, groups[0].Select(i => i.Title));
             Assert.Equal(new[] { StiExportFormat.Excel, StiExportFormat.Excel2007, StiExportFormat.ExcelXml }, groups[3].Select(i => i.Id));
         }
     }

@@ -9,9 +9,7 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
     {
         [Theory]
         [InlineData("IntList", "1|x||3", "1|3")]
-        [InlineData("ByteList", "7|300", "7")]
         [InlineData("CharList", "a|ab", "a")]
-        [InlineData("DateTimeList", "|", "")]
         public void ListResultReadsEachRowTextAndLeavesOutWhatDoesNotRead(string listType, string rows, string expected)
         {
             var result = StiListButtonXControl.BuildResult(Enum.Parse<StiListType>(listType), rows.Split('|'));

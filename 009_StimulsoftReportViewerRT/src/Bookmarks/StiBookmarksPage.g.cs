@@ -1,7 +1,7 @@
 // Written by hand in place of the UWP XAML compiler's part for StiBookmarksPage.xaml (no such compiler here; the page loads its XAML itself).
 namespace Stimulsoft.Report.Viewer.RT.Bookmarks
 {
-    partial class StiBookmarksPage
+    partial class StiBookmarksPage : global::Windows.UI.Xaml.Markup.IComponentConnector
     {
         private global::Windows.UI.Xaml.Controls.AppBar appBar;
         private global::Stimulsoft.Helper.RT.Controls.StiButton buttonBack;
@@ -12,5 +12,15 @@ namespace Stimulsoft.Report.Viewer.RT.Bookmarks
         private global::Windows.UI.Xaml.Controls.StackPanel appBarPanel;
 
         private bool _contentLoaded;
+
+        public void Connect(int connectionId, object target)
+        {
+            switch (connectionId)
+            {
+                case 1: ((global::Windows.UI.Xaml.Controls.Primitives.ButtonBase)target).Click += this.ButtonBackClick; break;
+                case 2: ((global::Windows.UI.Xaml.Controls.Primitives.ButtonBase)target).Click += this.ButtonNextClick; break;
+                case 3: ((global::Windows.UI.Xaml.Controls.Primitives.ButtonBase)target).Click += this.ButtonSelectClick; break;
+            }
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Written by hand in place of the UWP XAML compiler's part for StiPageSizePage.xaml (no such compiler here; the page loads its XAML itself).
 namespace Stimulsoft.Report.Viewer.RT.Viewer
 {
-    partial class StiPageSizePage
+    partial class StiPageSizePage : global::Windows.UI.Xaml.Markup.IComponentConnector
     {
         private global::Windows.UI.Xaml.Controls.AppBar appBar;
         private global::Stimulsoft.Helper.RT.Controls.StiButton buttonOk;
@@ -36,5 +36,13 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer
         private global::Windows.UI.Xaml.Controls.TextBox textBoxHeight;
 
         private bool _contentLoaded;
+
+        public void Connect(int connectionId, object target)
+        {
+            switch (connectionId)
+            {
+                case 1: ((global::Windows.UI.Xaml.Controls.Primitives.ButtonBase)target).Click += this.ButtonOkClick; break;
+            }
+        }
     }
 }

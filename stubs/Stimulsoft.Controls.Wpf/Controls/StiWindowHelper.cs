@@ -8,7 +8,11 @@ namespace Stimulsoft.Controls.Wpf
 {
     public static class StiWindowHelper
     {
-        /// <summary>The stored place and size, or the default size; with restoreMaximized also a maximized state.</summary>
+        static readonly DependencyProperty ClosingRestoreBoundsProperty =
+            DependencyProperty.RegisterAttached("ClosingRestoreBounds", typeof(Rect), typeof(StiWindowHelper), new PropertyMetadata(Rect.Empty));
+
+        /// <summary>The stored place and size, or the default size; with restoreMaximized also a maximized state.
+        /// The window keeps its restore bounds when it starts closing, for SaveStateWindow.</summary>
         public static void LoadStateWindow(Window window, System.Drawing.Size defaultSize, bool restoreMaximized)
         {
             var key = window.GetType().Name;
@@ -23,13 +27,14 @@ namespace Stimulsoft.Controls.Wpf
                 window.Top = top;
             }
             if (restoreMaximized && StiSettings.GetBool(key, "Maximized", false)) window.WindowState = WindowState.Maximized;
+            window.Closing += (sender, e) => window.SetValue(ClosingRestoreBoundsProperty, window.RestoreBounds);
         }
 
-        /// <summary>A maximized or minimized window keeps the place and size it has when restored.</summary>
+        /// <summary>A maximized or minimized window keeps the place and size it has when restored (as kept when it started closing).</summary>
         public static void SaveStateWindow(Window window, System.Drawing.Size defaultSize)
         {
             var key = window.GetType().Name;
-            var bounds = window.WindowState == WindowState.Normal ? new Rect(window.Left, window.Top, window.Width, window.Height) : window.RestoreBounds;
+            var bounds = window.WindowState == WindowState.Normal ? new Rect(window.Left, window.Top, window.Width, window.Height) : (Rect)window.GetValue(ClosingRestoreBoundsProperty);
             if (bounds.IsEmpty) bounds = new Rect(window.Left, window.Top, defaultSize.Width, defaultSize.Height);
             StiSettings.Set(key, "Left", (int)bounds.Left);
             StiSettings.Set(key, "Top", (int)bounds.Top);

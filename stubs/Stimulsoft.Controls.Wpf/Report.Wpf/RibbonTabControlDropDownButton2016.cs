@@ -1,5 +1,6 @@
 // Stand-in for the vendor's ribbon drop-down button: a toggle button showing its header; checked, it opens
-// its content in a drop-down below it and raises Opened; closing the drop-down unchecks it.
+// its content in a drop-down below it and raises Opened; closing the drop-down unchecks it. While it is open
+// the button takes no clicks, so the press that closes it does not check it again.
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
@@ -17,7 +18,8 @@ namespace Stimulsoft.Report.Wpf
         public RibbonTabControlDropDownButton2016()
         {
             popup.PlacementTarget = this;
-            popup.Closed += (sender, e) => IsChecked = false;
+            popup.Opened += (sender, e) => IsHitTestVisible = false;
+            popup.Closed += (sender, e) => { IsChecked = false; IsHitTestVisible = true; };
         }
 
         public event RoutedEventHandler Opened

@@ -12,7 +12,7 @@ namespace Stimulsoft.Report.Wpf
             if (!report.IsRendered) report.Render();
             var window = new Window
             {
-                Title = report.ReportAlias,
+                Title = report.ReportAlias ?? report.ReportName ?? "",
                 Content = StiPageView.Create(report.RenderedPages),
                 ShowInTaskbar = StiOptions.Viewer.Windows.ShowInTaskbar
             };

@@ -11,7 +11,7 @@ namespace Stimulsoft.Report.WpfDesign
         public StiStyleDesigner(Window owner, StiReport report, StiStylesCollection styles)
         {
             Owner = owner;
-            Title = report.ReportAlias;
+            Title = report.ReportAlias ?? report.ReportName ?? "";
             Content = new ListBox { ItemsSource = styles.Select(s => s.Name).ToList() };
         }
     }

@@ -9,7 +9,7 @@ namespace Stimulsoft.Report.WpfDesign
     {
         public StiWpfDesigner(StiReport report)
         {
-            Title = report.ReportAlias;
+            Title = report.ReportAlias ?? report.ReportName ?? "";
             Content = StiPageView.Create(report.Pages);
             ShowInTaskbar = StiOptions.Designer.ShowDesignerInTaskbar;
         }

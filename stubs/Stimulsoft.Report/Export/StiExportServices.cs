@@ -1,6 +1,6 @@
 // Stand-in for the vendor's export services: the document formats write the rendered pages in the
 // plain layout of StiPlainExport headed by the format's name; the image formats (net48 only,
-// StiImageExportServices.Net48.cs) write a blank white image of the first selected page's size (times the zoom).
+// StiExportServices.Net48.cs) write a blank white image of the first selected page's size (times the zoom).
 using System.IO;
 using System.Text;
 

@@ -1,5 +1,6 @@
 // Stand-in for the vendor's page range: the pages to export, given as text such as "1,3-5" (page
-// numbers from 1); empty text or "All" means every page. A range of type All or CurrentPage ignores the text.
+// numbers from 1); empty text or "All" means every page, and a part that is no number or range is skipped.
+// A range of type All or CurrentPage ignores the text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,8 +40,8 @@ namespace Stimulsoft.Report
             foreach (var part in text.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var bounds = part.Split('-');
-                var first = int.Parse(bounds[0].Trim());
-                var last = bounds.Length > 1 ? int.Parse(bounds[1].Trim()) : first;
+                int first, last;
+                if (bounds.Length > 2 || !int.TryParse(bounds[0], out first) || !int.TryParse(bounds[bounds.Length - 1], out last)) continue;
                 for (var number = first; number <= last; number++)
                     if (number >= 1 && number <= pageCount && !indexes.Contains(number - 1)) indexes.Add(number - 1);
             }

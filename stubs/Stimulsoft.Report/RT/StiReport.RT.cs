@@ -13,7 +13,6 @@ namespace Stimulsoft.Report
         /// <summary>Set once a text is edited in the viewer's preview.</summary>
         public bool IsEditedInViewer { get; set; }
 
-        /// <summary>Renders at once; the task is already complete.</summary>
         partial void CopyPageSettings(StiPage page, StiPage rendered)
         {
             rendered.Margins = page.Margins;
@@ -25,6 +24,7 @@ namespace Stimulsoft.Report
             rendered.Watermark = page.Watermark;
         }
 
+        /// <summary>Renders at once; the task is already complete.</summary>
         public Task RenderAsync()
         {
             Render(false);

@@ -1,7 +1,7 @@
 // Written by hand in place of the UWP XAML compiler's part for StiWord2007ExportSetupPage.xaml (no such compiler here; the page loads its XAML itself).
 namespace Stimulsoft.Report.Viewer.RT.Export.Native
 {
-    partial class StiWord2007ExportSetupPage
+    partial class StiWord2007ExportSetupPage : global::Windows.UI.Xaml.Markup.IComponentConnector
     {
         private global::Windows.UI.Xaml.Controls.AppBar appBar;
         private global::Stimulsoft.Helper.RT.Controls.StiButton buttonExport;
@@ -25,5 +25,13 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         private global::Windows.UI.Xaml.Controls.TextBlock labelDpi;
 
         private bool _contentLoaded;
+
+        public void Connect(int connectionId, object target)
+        {
+            switch (connectionId)
+            {
+                case 1: ((global::Windows.UI.Xaml.Controls.Primitives.ButtonBase)target).Click += this.ButtonExportClick; break;
+            }
+        }
     }
 }

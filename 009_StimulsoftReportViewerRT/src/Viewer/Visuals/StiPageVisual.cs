@@ -43,10 +43,13 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer.Visuals
             var canvas = BorderInternal.Child as Canvas;
             if (_page != comp.Page || canvas == null) return;
             var findVisualComp = canvas.Children.FirstOrDefault(r => r is IStiViewerComponentVisual != false && ((IStiViewerComponentVisual)r).Comp == comp);
-            // The index is kept so the replacement is inserted at the same z-order position.
+            // The index and place are kept so the replacement is inserted at the same z-order position,
+            // where its containers put it.
             var index = canvas.Children.IndexOf(findVisualComp);
             canvas.Children.Remove(findVisualComp);
             var newElm = StiVisualComponentHelper.GetViewerVisualComponent(comp);
+            Canvas.SetLeft(newElm, Canvas.GetLeft(findVisualComp));
+            Canvas.SetTop(newElm, Canvas.GetTop(findVisualComp));
             canvas.Children.Insert(index, newElm);
         }
 

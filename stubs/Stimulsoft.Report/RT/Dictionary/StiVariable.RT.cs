@@ -27,7 +27,7 @@ namespace Stimulsoft.Report.Dictionary
     {
         private readonly StiVariable variable;
 
-        public bool AllowUserValues { get; } = true;
+        public bool AllowUserValues { get; set; } = true;
 
         public StiDialogInfo(StiVariable variable)
         {
