@@ -128,11 +128,7 @@ namespace Stimulsoft.Report.Viewer.RT.Print
                 Height = rect.Height
             };
 
-            foreach (StiComponent comp in page.Components)
-            {
-                var uiElement = StiVisualComponentHelper.GetViewerVisualComponent (comp);
-                panel.Children.Add (uiElement);
-            }
+            StiViewerControl.DrawComponents(panel, page, 0, 0);
             panel.Background = page.Brush.ToWinRTBrushWithoutTransparency ();            
             StiPageVisualHelper.DrawPage (panel, page);
 
@@ -173,11 +169,7 @@ namespace Stimulsoft.Report.Viewer.RT.Print
                     Height = rect.Height
                 };
 
-                foreach (StiComponent comp in page.Components)
-                {
-                    var uiElement = StiVisualComponentHelper.GetViewerVisualComponent(comp);
-                    panel.Children.Add(uiElement);
-                }
+                StiViewerControl.DrawComponents(panel, page, 0, 0);
                 StiPageVisualHelper.DrawPage (panel, page);
                 panel.Background = page.Brush.ToWinRTBrushWithoutTransparency ();
 

@@ -42,8 +42,8 @@ namespace Stimulsoft.Report
                 var bounds = part.Split('-');
                 int first, last;
                 if (bounds.Length > 2 || !int.TryParse(bounds[0], out first) || !int.TryParse(bounds[bounds.Length - 1], out last)) continue;
-                for (var number = first; number <= last; number++)
-                    if (number >= 1 && number <= pageCount && !indexes.Contains(number - 1)) indexes.Add(number - 1);
+                for (var number = Math.Max(first, 1); number <= Math.Min(last, pageCount); number++)
+                    if (!indexes.Contains(number - 1)) indexes.Add(number - 1);
             }
             return indexes;
         }

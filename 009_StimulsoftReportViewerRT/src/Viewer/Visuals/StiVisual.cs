@@ -27,7 +27,8 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer.Visuals
 				From = Opacity,
 				To = opacity,
 				Duration = LockAnimation ? TimeSpan.FromSeconds(0) : TimeSpan.FromSeconds(duration),
-				BeginTime = TimeSpan.FromSeconds(delay)
+				BeginTime = TimeSpan.FromSeconds(delay),
+				FillBehavior = FillBehavior.Stop
 			};
 			Storyboard.SetTarget(da, this);
 			Storyboard.SetTargetProperty(da, "Opacity");
