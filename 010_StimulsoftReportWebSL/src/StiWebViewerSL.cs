@@ -2339,6 +2339,7 @@ namespace Stimulsoft.Report.WebSL
             sb.Append("<a href=\"http://go2.microsoft.com/fwlink/?LinkID=114576&amp;v=4.0\">");
             sb.Append("<img src=\"http://go2.microsoft.com/fwlink/?LinkID=108181\" alt=\"Get Microsoft Silverlight\" style=\"border-width:0;\" />");
             sb.Append("</a>");
+            sb.Append("</object>");
             sb.Append("</div>");
             output.Write(sb.ToString());
         }

@@ -52,14 +52,20 @@ namespace Stimulsoft.Report
             {
                 var rendered = new StiPage { Name = page.Name, Width = page.Width, Height = page.Height, Report = this };
                 CopyPageSettings(page, rendered);
-                double top = 0;
+                // A component below a data band moves down by what the band's rows took beyond the band.
+                var growths = new List<KeyValuePair<double, double>>();
                 foreach (var component in page.Components)
-                    foreach (var copy in RenderComponent(component))
+                {
+                    var shift = growths.Where(g => component.Top >= g.Key).Sum(g => g.Value);
+                    var copies = RenderComponent(component).ToList();
+                    foreach (var copy in copies)
                     {
-                        copy.Top = Math.Max(copy.Top, top);
-                        top = copy.Top + copy.Height;
+                        copy.Top += shift;
                         rendered.Components.Add(copy);
                     }
+                    if (component is StiDataBand band && copies.Count > 0)
+                        growths.Add(new KeyValuePair<double, double>(band.Top + band.Height, copies.Count / band.Components.Count * band.Height - band.Height));
+                }
                 RenderedPages.Add(rendered);
             }
             IsRendered = true;
@@ -79,11 +85,13 @@ namespace Stimulsoft.Report
                 yield return copy;
                 yield break;
             }
-            foreach (DataRow row in table.Rows)
+            for (var index = 0; index < table.Rows.Count; index++)
                 foreach (var child in band.Components)
                 {
                     var copy = child.Clone();
-                    copy.Text = Fill(copy.Text, row);
+                    copy.Text = Fill(copy.Text, table.Rows[index]);
+                    copy.Left += band.Left;
+                    copy.Top += band.Top + index * band.Height;
                     yield return copy;
                 }
         }

@@ -1115,10 +1115,7 @@ namespace Demo.UI
                     reportPath = thumbnail.Path;
                     this.firstReportPath = reportPath;
 
-                    if (thumbnail.IsDbs)
-                    {
-                        this.startCategory = StiDemoStartCategory.Dashboards;
-                    }
+                    this.startCategory = thumbnail.IsDbs ? StiDemoStartCategory.Dashboards : StiDemoStartCategory.Reports;
                 }
                 else
                 {

@@ -25,6 +25,8 @@ namespace Stimulsoft.Report.Wpf
         public StiWpfViewerControl()
         {
             MainToolBar = ToolBar(Dock.Top, buttonOpen, buttonClose);
+            // Below the 40 pixels that a borderless host window (001's) keeps as its title bar.
+            MainToolBar.Padding = new Thickness(0, 40, 0, 0);
             var footer = new DockPanel();
             SetDock(footer, Dock.Bottom);
             ViewModeToolBar = ToolBar(Dock.Left);

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's export services: the document formats write the rendered pages in the
 // plain layout of StiPlainExport headed by the format's name; the image formats (net48 only,
 // StiExportServices.Net48.cs) write a blank white image of the first selected page's size (times the zoom).
+using System;
 using System.IO;
 using System.Text;
 
@@ -86,8 +87,14 @@ namespace Stimulsoft.Report.Export
 
     public partial class StiDbfExportService : StiExportService
     {
-        public void ExportDbf(StiReport report, Stream stream, StiDbfExportSettings settings) =>
-            Write(report, stream, "DBF", settings, settings.CodePage == StiDbfCodePages.Default ? null : Encoding.GetEncoding((int)settings.CodePage));
+        public void ExportDbf(StiReport report, Stream stream, StiDbfExportSettings settings)
+        {
+            Encoding encoding = null;
+            // A code page that this runtime has no table for (Mono: 620, 895, 10006, ...) writes the UTF-8 text, as Default does.
+            try { if (settings.CodePage != StiDbfCodePages.Default) encoding = Encoding.GetEncoding((int)settings.CodePage); }
+            catch (NotSupportedException) { }
+            Write(report, stream, "DBF", settings, encoding);
+        }
     }
 
     public class StiDifExportService : StiExportService

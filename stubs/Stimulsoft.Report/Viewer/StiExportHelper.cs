@@ -23,7 +23,7 @@ namespace Stimulsoft.Report.Viewer
             response.ClearContent();
             response.ClearHeaders();
             response.ContentType = "application/octet-stream";
-            response.AddHeader("Content-Disposition", "attachment; filename=\"" + report.ReportAlias + "." + format.ToLowerInvariant() + "\"");
+            response.AddHeader("Content-Disposition", "attachment; filename=\"" + (string.IsNullOrEmpty(report.ReportAlias) ? report.ReportName : report.ReportAlias) + "." + format.ToLowerInvariant() + "\"");
             response.BinaryWrite(stream.ToArray());
             response.End();
         }
