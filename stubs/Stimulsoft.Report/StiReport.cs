@@ -66,6 +66,7 @@ namespace Stimulsoft.Report
                     if (component is StiDataBand band && copies.Count > 0)
                         growths.Add(new KeyValuePair<double, double>(band.Top + band.Height, copies.Count / band.Components.Count * band.Height - band.Height));
                 }
+                foreach (var component in rendered.GetComponents()) component.Report = this;
                 RenderedPages.Add(rendered);
             }
             IsRendered = true;

@@ -103,10 +103,8 @@ namespace Stimulsoft.Report.Viewer.RT.Print
         void CreatePrintPreviewPages(object sender, PaginateEventArgs e)
         {
             PrintTaskOptions printTaskOptions = e.PrintTaskOptions;
-            // The mapping is deliberately inverted: a landscape print task is recorded as
-            // portrait, so a page is turned whenever its orientation equals the chosen paper
-            // orientation as reported by the task.
-            lastOrientation = printTaskOptions.Orientation == PrintOrientation.Landscape ? StiPageOrientation.Portrait : StiPageOrientation.Landscape;
+            // The chosen paper orientation: a page of the other orientation is turned.
+            lastOrientation = printTaskOptions.Orientation == PrintOrientation.Landscape ? StiPageOrientation.Landscape : StiPageOrientation.Portrait;
             int pageCount = viewerControl == null ? report.RenderedPages.Count : viewerControl.Report.RenderedPages.Count;
 
             // Intermediate lets the count change later when options such as paper size change.
@@ -173,9 +171,9 @@ namespace Stimulsoft.Report.Viewer.RT.Print
                 StiPageVisualHelper.DrawPage (panel, page);
                 panel.Background = page.Brush.ToWinRTBrushWithoutTransparency ();
 
-                // Same inverted mapping as in preview; both places must change together or preview
+                // Same mapping as in preview; both places must change together or preview
                 // and printout will disagree on which pages are turned.
-                StiPageOrientation pageOrientation = e.PrintTaskOptions.Orientation == PrintOrientation.Landscape ? StiPageOrientation.Portrait : StiPageOrientation.Landscape;
+                StiPageOrientation pageOrientation = e.PrintTaskOptions.Orientation == PrintOrientation.Landscape ? StiPageOrientation.Landscape : StiPageOrientation.Portrait;
                 if (pageOrientation != page.Orientation)
                 {
                     var rotate = new RotateTransform ();

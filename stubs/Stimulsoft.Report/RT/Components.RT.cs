@@ -29,12 +29,14 @@ namespace Stimulsoft.Report.Components
         {
             if ((this as IStiEditable)?.Editable == true) element.Add(new XAttribute("Editable", true));
             if (BookmarkValue != null) element.Add(new XAttribute("Bookmark", BookmarkValue));
+            if ((this as StiPage)?.Orientation == StiPageOrientation.Landscape) element.Add(new XAttribute("Orientation", "Landscape"));
         }
 
         partial void ReadMore(XElement element)
         {
             if (this is IStiEditable editable) editable.Editable = (bool?)element.Attribute("Editable") == true;
             BookmarkValue = (string)element.Attribute("Bookmark");
+            if (this is StiPage page && (string)element.Attribute("Orientation") == "Landscape") page.Orientation = StiPageOrientation.Landscape;
         }
 
         public StiHighlightState HighlightState { get; set; }

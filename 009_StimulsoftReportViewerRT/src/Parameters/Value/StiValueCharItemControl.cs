@@ -21,9 +21,10 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 		{
 			get
 			{
-                // The key of the last drop-down pick; before a pick, the text of the box.
+                // The key of the last drop-down pick, unless values may be typed (the box then holds the
+                // key) or none was picked: then the text of the box.
                 if (_checkBoxNotAssigned.IsChecked == true) return null;
-                string _tmpValue = _oldValue == null ? _textBox.Text : _oldValue.Key.ToString();
+                string _tmpValue = _oldValue == null || _variable.DialogInfo.AllowUserValues ? _textBox.Text : _oldValue.Key.ToString();
                 // An empty key gives a space; otherwise only the first character is used, e.g. key
                 // "ab" gives 'a'.
                 return _tmpValue.Length == 0 ? ' ' : _tmpValue.ToCharArray()[0];
@@ -65,8 +66,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
             }
             else
             {
-                // The text box shows the choice's label, not its key.
-                _textBox.Text = _oldValue.Value;
+                // The text box shows the choice's label, or its key when values may be typed.
+                _textBox.Text = _variable.DialogInfo.AllowUserValues ? _oldValue.Key.ToString() : _oldValue.Value;
             }
 		}
 
@@ -158,7 +159,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 
 			if (variable.ValueObject != null)
 			{
-                // The stored value's text is shown, but Value still reads only the drop-down pick.
+                // The stored value's text is shown.
                 _textBox.Text = variable.ValueObject.ToString();
 			}
             else if (_checkBoxNotAssigned.Visibility == Visibility.Visible)

@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using Stimulsoft.Report.Dictionary;
@@ -14,11 +15,22 @@ namespace Stimulsoft.Report.Dictionary
     public partial class StiVariable
     {
         private StiDialogInfo dialogInfo;
+        private object valueObject;
 
         public string Alias { get; set; }
         public Type Type { get; set; } = typeof(string);
-        /// <summary>The typed value; null until one is given.</summary>
-        public object ValueObject { get; set; }
+
+        /// <summary>The typed value: the one given, else Value read as the variable's type (invariant text); null when neither is.</summary>
+        public object ValueObject
+        {
+            get
+            {
+                if (valueObject != null || string.IsNullOrEmpty(Value)) return valueObject;
+                try { return TypeDescriptor.GetConverter(Nullable.GetUnderlyingType(Type) ?? Type).ConvertFromInvariantString(Value); }
+                catch (Exception) { return null; }
+            }
+            set { valueObject = value; }
+        }
         public bool RequestFromUser { get; set; }
         public StiDialogInfo DialogInfo => dialogInfo ?? (dialogInfo = new StiDialogInfo(this));
     }
@@ -122,7 +134,11 @@ namespace Stimulsoft.Report
 
     public static class StiDateTime
     {
-        /// <summary>A date written in the current culture.</summary>
-        public static DateTime Parse(string text) => DateTime.Parse(text, CultureInfo.CurrentCulture);
+        /// <summary>A date written in the current culture; text that is no date (an empty box) gives DateTime.MinValue.</summary>
+        public static DateTime Parse(string text)
+        {
+            DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out var date);
+            return date;
+        }
     }
 }
