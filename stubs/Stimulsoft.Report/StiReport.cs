@@ -53,19 +53,15 @@ namespace Stimulsoft.Report
                 var rendered = new StiPage { Name = page.Name, Width = page.Width, Height = page.Height, Report = this };
                 CopyPageSettings(page, rendered);
                 // A component below a data band moves down by what the band's rows took beyond the band.
-                var growths = new List<KeyValuePair<double, double>>();
-                foreach (var component in page.Components)
-                {
-                    var shift = growths.Where(g => component.Top >= g.Key).Sum(g => g.Value);
-                    var copies = RenderComponent(component).ToList();
-                    foreach (var copy in copies)
+                var renders = page.Components.Select(c => new { Component = c, Copies = RenderComponent(c).ToList() }).ToList();
+                var growths = renders.Where(r => r.Component is StiDataBand && r.Copies.Count > 0).Select(r => new KeyValuePair<double, double>(
+                    r.Component.Top + r.Component.Height, r.Copies.Count / ((StiDataBand)r.Component).Components.Count * r.Component.Height - r.Component.Height)).ToList();
+                foreach (var render in renders)
+                    foreach (var copy in render.Copies)
                     {
-                        copy.Top += shift;
+                        copy.Top += growths.Where(g => render.Component.Top >= g.Key).Sum(g => g.Value);
                         rendered.Components.Add(copy);
                     }
-                    if (component is StiDataBand band && copies.Count > 0)
-                        growths.Add(new KeyValuePair<double, double>(band.Top + band.Height, copies.Count / band.Components.Count * band.Height - band.Height));
-                }
                 foreach (var component in rendered.GetComponents()) component.Report = this;
                 RenderedPages.Add(rendered);
             }

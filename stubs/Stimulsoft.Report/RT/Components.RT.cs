@@ -1,8 +1,8 @@
 // Stand-in for the vendor's report components (see Components.cs): the members the Windows Runtime viewer
 // uses: a component's page, highlight, guid and bookmark; a page's paper (its size is the page's own
 // Width and Height, in hundredths of an inch), margins, orientation, border, brush, segments and
-// watermark; editable texts and check boxes; bookmarks. The editable flag and the bookmark are saved as the
-// attributes Editable and Bookmark.
+// watermark; editable texts and check boxes; bookmarks. The editable flag, the bookmark and a page's orientation
+// are saved as the attributes Editable, Bookmark and Orientation.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
