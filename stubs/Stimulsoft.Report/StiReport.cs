@@ -52,9 +52,11 @@ namespace Stimulsoft.Report
             {
                 var rendered = new StiPage { Name = page.Name, Width = page.Width, Height = page.Height, Report = this };
                 CopyPageSettings(page, rendered);
-                // A component below a data band moves down by what the band's rows took beyond the band.
+                // A component below a data band moves down by what the rows rendered from its data took beyond the band;
+                // a band whose data source is not registered stays once, as it is.
                 var renders = page.Components.Select(c => new { Component = c, Copies = RenderComponent(c).ToList() }).ToList();
-                var growths = renders.Where(r => r.Component is StiDataBand && r.Copies.Count > 0).Select(r => new KeyValuePair<double, double>(
+                var growths = renders.Where(r => r.Component is StiDataBand band && r.Copies.Count > 0
+                    && DataStore.Any(t => t.TableName == band.DataSourceName)).Select(r => new KeyValuePair<double, double>(
                     r.Component.Top + r.Component.Height, r.Copies.Count / ((StiDataBand)r.Component).Components.Count * r.Component.Height - r.Component.Height)).ToList();
                 foreach (var render in renders)
                     foreach (var copy in render.Copies)
