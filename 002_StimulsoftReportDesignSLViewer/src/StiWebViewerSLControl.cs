@@ -56,6 +56,8 @@ namespace Stimulsoft.Report.Design.SLViewer
 
         private string SavePackedDocumentToStringFx(StiReport report)
         {            
+            // No report gives an empty document, so the viewer is cleared.
+            if (report == null) return string.Empty;
             return Convert.ToBase64String(report.SaveDocumentToByteArray());
         }
 

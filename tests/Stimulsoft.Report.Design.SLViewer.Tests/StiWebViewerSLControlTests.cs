@@ -104,6 +104,15 @@ namespace Stimulsoft.Report.Design.SLViewer.Tests
         }
 
         [Fact]
+        public void ClearingTheReportLeavesAnEmptyDocument()
+        {
+            viewer.Report = RenderedReport("Hello");
+            viewer.Report = null;
+
+            Assert.Contains("function getDocumentFile() { return \"\"; }", File.ReadAllText(CachedFile("document.js")));
+        }
+
+        [Fact]
         public void DeleteTempFilesRemovesTheExtractedFilesAndKeepsTheDocument()
         {
             viewer.Report = RenderedReport("Hello");

@@ -8,8 +8,11 @@ public static class BackgroundWorkerExt
     public static Task<object> RunWorkerTaskAsync(this BackgroundWorker backgroundWorker)
     {
         var tcs = new TaskCompletionSource<object>();
-        RunWorkerCompletedEventHandler handler = (_, args) =>
+        RunWorkerCompletedEventHandler handler = null;
+        handler = (_, args) =>
         {
+            // Detached on completion, so a later run of the same worker does not fire it again.
+            backgroundWorker.RunWorkerCompleted -= handler;
             if (args.Cancelled)
                 tcs.TrySetCanceled();
             else if (args.Error is not null)

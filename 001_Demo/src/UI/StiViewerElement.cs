@@ -126,15 +126,15 @@ namespace Demo.UI
 
         public void RenderReport(string file, StiReportItem item)
         {
+            // A call that arrives while a render is in progress is ignored and changes nothing:
+            // it returns before the state below is cleared and before the finally block.
+            if (this.isReportRenderingNow) return;
             checkHelper = null;
             IsDashboard = false;
             tabItemViewerDashboard.Content = null;
             
             try
             {
-                // A call that arrives while a render is in progress is ignored. The finally block
-                // still runs for this return.
-                if (this.isReportRenderingNow) return;
                 this.isReportRenderingNow = true;
 
                 StiOptions.Engine.AllowProgressExternalAccess = true;
@@ -288,13 +288,13 @@ namespace Demo.UI
         /// </summary>
         public void RenderReport(StiReport report)
         {
+            if (this.isReportRenderingNow) return;
             checkHelper = null;
             IsDashboard = false;
             tabItemViewerDashboard.Content = null;
 
             try
             {
-                if (this.isReportRenderingNow) return;
                 this.isReportRenderingNow = true;
                 
                 StiOptions.Engine.AllowProgressExternalAccess = true;
