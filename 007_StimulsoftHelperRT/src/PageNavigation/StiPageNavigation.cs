@@ -314,7 +314,8 @@ namespace Stimulsoft.Helper.RT.PageNavigation
                 if (this._snappedControl == null)
                 {
                     this._snappedControl = new StiNotSupportSnappedModeControl();                    
-                    this._snappedControl.SetValue(Grid.RowSpanProperty, this.RootGrid.RowDefinitions.Count);
+                    if (this.RootGrid.RowDefinitions.Count > 0)
+                        this._snappedControl.SetValue(Grid.RowSpanProperty, this.RootGrid.RowDefinitions.Count);
 
                     var topAppBar = this.TopAppBar;
                     if (topAppBar != null)

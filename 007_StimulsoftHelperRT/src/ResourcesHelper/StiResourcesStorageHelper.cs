@@ -23,9 +23,9 @@ namespace Stimulsoft.Helper.RT.ResourcesHelper
         {
             var fileTask = Windows.Storage.ApplicationData.Current.LocalFolder.GetFileAsync(fileName);
 
-            // The lookup gets a fixed 40 ms; a file not found by then, or one whose lookup failed,
-            // yields null instead of an exception.
-            await System.Threading.Tasks.Task.Delay(40);
+            // The lookup is waited for to its end; a file whose lookup failed yields null instead
+            // of an exception.
+            await System.Threading.Tasks.Task.WhenAny(fileTask.AsTask());
             if (fileTask.Status == Windows.Foundation.AsyncStatus.Completed)
             {
                 var sf = await fileTask;
@@ -47,7 +47,7 @@ namespace Stimulsoft.Helper.RT.ResourcesHelper
             {
                 Windows.Storage.StorageFile file = await fileTask;
 
-                Windows.Storage.Streams.IRandomAccessStream stream = await file.OpenAsync(Windows.Storage.FileAccessMode.Read);
+                using Windows.Storage.Streams.IRandomAccessStream stream = await file.OpenAsync(Windows.Storage.FileAccessMode.Read);
 
                 // The 1x1 size is only a placeholder; SetSource replaces the pixel data from the
                 // stream.
