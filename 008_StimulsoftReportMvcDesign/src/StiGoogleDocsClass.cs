@@ -69,6 +69,10 @@ namespace Stimulsoft.Report.MvcDesign
                     sendResult = provider.GetDocsForSilverlight();
                     provider.Logout();
                 }
+                else
+                {
+                    error = "Login failed.";
+                }
             }
             catch (Exception ex)
             {
@@ -144,6 +148,10 @@ namespace Stimulsoft.Report.MvcDesign
                     resultDoc = provider.Create(parentDoc, collectionTitle, true);
                     provider.Logout();
                 }
+                else
+                {
+                    error = "Login failed.";
+                }
             }
             catch (Exception ex)
             {
@@ -200,6 +208,10 @@ namespace Stimulsoft.Report.MvcDesign
                     provider.Delete(delItem);
                     provider.Logout();
                 }
+                else
+                {
+                    error = "Login failed.";
+                }
             }
             catch (Exception ex)
             {
@@ -252,6 +264,10 @@ namespace Stimulsoft.Report.MvcDesign
                 {
                     sendResult = provider.Download(item);
                     provider.Logout();
+                }
+                else
+                {
+                    error = "Login failed.";
                 }
             }
             catch (Exception ex)
@@ -344,6 +360,10 @@ namespace Stimulsoft.Report.MvcDesign
                     // GoogleDocs element.
                     uploadItem = provider.Upload(uploadItem, parrentItem, content, collectionTitle);
                     provider.Logout();
+                }
+                else
+                {
+                    error = "Login failed.";
                 }
             }
             catch (Exception ex)

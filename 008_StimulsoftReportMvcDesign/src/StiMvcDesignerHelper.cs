@@ -20,7 +20,11 @@ namespace Stimulsoft.Report.MvcDesign
     public static class StiMvcDesignerHelper
     {
         #region Fields
+        // One per thread: a page renders the designer on its request's thread, so concurrent
+        // pages keep their own helper and options.
+        [ThreadStatic]
         private static HtmlHelper htmlHelper;
+        [ThreadStatic]
         private static StiMvcDesignerOptions options;
         private static StiEmptyObject emptyObject = new StiEmptyObject();
         private static System.Web.UI.Page pageObject = new System.Web.UI.Page();		
@@ -723,6 +727,7 @@ namespace Stimulsoft.Report.MvcDesign
             {
                 var stream = new MemoryStream();
                 image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                image.Dispose();
                 return stream.ToArray();
             }
 

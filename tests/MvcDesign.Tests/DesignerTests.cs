@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web;
 using System.Xml.Linq;
 using Stimulsoft.Report;
@@ -50,6 +51,29 @@ namespace MvcDesign.Tests
                 list.Elements("Value").Select(v => string.Join("|", v.Elements().Select(e => e.Value))));
             Assert.Equal("True", config.Element("Designer").Element("ExitOnServer").Value);
             Assert.Equal("False", config.Element("Designer").Element("SaveAsOnServer").Value);
+        }
+
+        /// <summary>A page's request that stops when the designer reads its URL until told to go on.</summary>
+        class PausingRequest : FakeRequest
+        {
+            public readonly ManualResetEventSlim Reading = new ManualResetEventSlim(), Resume = new ManualResetEventSlim();
+            public override Uri Url { get { Reading.Set(); Resume.Wait(); return base.Url; } }
+        }
+
+        [Fact]
+        public void DesignersRenderedAtOnceKeepTheirOwnOptions()
+        {
+            var request = new PausingRequest();
+            string first = null;
+            var thread = new Thread(() => first = Run.View(request).StiMvcDesigner(new StiMvcDesignerOptions { ActionExitDesigner = "ExitDesigner" }).ToString());
+            thread.Start();
+            request.Reading.Wait();
+            Run.View().StiMvcDesigner(new StiMvcDesignerOptions());
+            request.Resume.Set();
+            thread.Join();
+
+            var config = XElement.Parse(StiGZipHelper.Unpack(Packed(first, "config")));
+            Assert.Equal("True", config.Element("Designer").Element("ExitOnServer").Value);
         }
 
         [Theory]

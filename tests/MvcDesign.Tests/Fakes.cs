@@ -86,12 +86,12 @@ namespace MvcDesign.Tests
         }
 
         /// <summary>An HtmlHelper of a view rendered for the Designer controller's Index action.</summary>
-        public static HtmlHelper View()
+        public static HtmlHelper View(HttpRequestBase request = null)
         {
             var routeData = new RouteData();
             routeData.Values["controller"] = "Designer";
             routeData.Values["action"] = "Index";
-            var controllerContext = new ControllerContext(new FakeContext(new FakeRequest()), routeData, new DesignerController());
+            var controllerContext = new ControllerContext(new FakeContext(request ?? new FakeRequest()), routeData, new DesignerController());
             var viewContext = new ViewContext(controllerContext, new WebFormView(controllerContext, "~/Index.aspx"), new ViewDataDictionary(), new TempDataDictionary(), TextWriter.Null);
             return new HtmlHelper(viewContext, new ViewPage());
         }
