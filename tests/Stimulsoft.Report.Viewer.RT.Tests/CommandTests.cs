@@ -16,10 +16,10 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
             public void ShowBookmark(StiComponent component) => Shown.Add(component);
         }
 
-        private static Viewer ViewerWithDocument()
+        private static Viewer ViewerWithDocument(params string[] pages)
         {
             var report = new StiReport { ReportAlias = "Sales" };
-            foreach (var name in new[] { "North", "South" })
+            foreach (var name in pages)
             {
                 var page = new StiPage { Report = report, BookmarkValue = name };
                 page.Components.Add(new StiText { Report = report, Text = name + " total", BookmarkValue = "Total" });
@@ -31,7 +31,7 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
         [Fact]
         public void GotoBookmarkShowsTheComponentTheChosenBookmarkNames()
         {
-            var viewer = ViewerWithDocument();
+            var viewer = ViewerWithDocument("North", "South");
             var south = viewer.Report.Bookmark.Bookmarks[1];
 
             new StiGotoBookmarkViewerCommand(new List<StiBookmark> { viewer.Report.Bookmark, south, south.Bookmarks[0] }).Invoke(viewer);
@@ -42,7 +42,7 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
         [Fact]
         public void GotoBookmarkByPathShowsTheLastEntryUnderItsParent()
         {
-            var viewer = ViewerWithDocument();
+            var viewer = ViewerWithDocument("North", "South");
             var path = new[] { "Sales", "South", "Total" }.Select(text => new StiBookmark { Text = text }).ToList();
 
             new StiGotoBookmarkViewerCommand(path).Invoke(viewer);
@@ -51,9 +51,20 @@ namespace Stimulsoft.Report.Viewer.RT.Tests
         }
 
         [Fact]
+        public void GotoBookmarkByPathFindsThePageOfASinglePageDocument()
+        {
+            var viewer = ViewerWithDocument("North");
+            var path = new[] { "Sales", "North" }.Select(text => new StiBookmark { Text = text }).ToList();
+
+            new StiGotoBookmarkViewerCommand(path).Invoke(viewer);
+
+            Assert.Same(viewer.Report.RenderedPages[0], Assert.Single(viewer.Shown));
+        }
+
+        [Fact]
         public void GotoManualBookmarkFindsItByText()
         {
-            var viewer = ViewerWithDocument();
+            var viewer = ViewerWithDocument("North", "South");
 
             new StiGotoBookmarkViewerCommand(new List<StiBookmark> { new StiBookmark { Text = "South", IsManualBookmark = true } }).Invoke(viewer);
 

@@ -109,10 +109,12 @@ namespace Stimulsoft.Report.Viewer.RT.Commands
                 StiPage page = null;
                 i = bookmarks.Count;
                 // Reads the list backwards, from root down to C. Each level's search resumes at
-                // the index where its parent was found, so the matches follow document order.
+                // the index where its parent was found, so the matches follow document order; a
+                // level without a match shows nothing and the next level searches from the start.
                 while (--i >= 0)
                 {
                     string text = bookmarks[i];
+                    component = null;
                     while (index < components.Count)
                     {
                         var comp = components[index];
@@ -137,7 +139,10 @@ namespace Stimulsoft.Report.Viewer.RT.Commands
                     if (component != null)
                         viewer.ShowBookmark(component);
                     else
+                    {
                         index = 0;
+                        page = null;
+                    }
                 }
             }
         }

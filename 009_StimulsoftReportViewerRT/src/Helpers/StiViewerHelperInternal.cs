@@ -120,6 +120,8 @@ namespace Stimulsoft.Report.Viewer.RT.Helpers
             StiViewerHelperInternal.Interaction.Collect();
             StiViewerHelperInternal.Snapshot.Collect();
             StiViewerHelperInternal.Command.Collect();
+            StiViewerHelperInternal.Editable.CheckEditableComponents(null);
+            StiViewerHelperInternal.Bookmarks.CheckBookmarks(null);
         }
         #endregion
 

@@ -19,6 +19,7 @@ using System.Threading.Tasks;
 using Windows.UI.Xaml.Media.Imaging;
 using System;
 using Stimulsoft.Helper.RT.PageNavigation;
+using Stimulsoft.Helper.RT.MessageBox;
 using Windows.UI.Xaml.Controls.Primitives;
 using System.Reflection;
 using Windows.UI.Xaml.Navigation;
@@ -115,10 +116,16 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
             StiViewerHelperInternal.Parameters.DataColumnsVariables.Clear();
 
             // The dictionary is connected only while the item lists of the variables are filled,
-            // and disconnected right after.
+            // and disconnected right after, even when filling them throws.
             _report.Dictionary.Connect();
-            StiVariableHelper.FillItemsOfVariables(_report);
-            _report.Dictionary.Disconnect();
+            try
+            {
+                StiVariableHelper.FillItemsOfVariables(_report);
+            }
+            finally
+            {
+                _report.Dictionary.Disconnect();
+            }
 
             Dictionary<StiVariable, UserControl> controls = new Dictionary<StiVariable, UserControl>();
             List<StiVariable> labels = new List<StiVariable>();
@@ -512,18 +519,28 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
         }
 
         /// <summary>
-        /// async void is used because this is an event handler. An exception thrown after an await
-        /// can't be caught by the caller, and then HideProgressBar is skipped.
+        /// async void is used because this is an event handler, so an exception thrown after an
+        /// await can't be caught by the caller: a failed write or render is shown here and the
+        /// page stays.
         /// </summary>
         private async void BtSubmitClick(object sender, RoutedEventArgs e)
         {
             if (_report != null)
             {
                 ShowProgressBar();
-                // This short delay lets the loading control appear before the work that follows.
-                await Task.Delay(20);
-                await CheckVariablesAsync();
-                await _report.RenderAsync();
+                try
+                {
+                    // This short delay lets the loading control appear before the work that follows.
+                    await Task.Delay(20);
+                    await CheckVariablesAsync();
+                    await _report.RenderAsync();
+                }
+                catch (Exception ex)
+                {
+                    HideProgressBar();
+                    await StiMessageBox.ShowAsync(ex.Message, HeaderText, StiMessageBoxButton.Ok);
+                    return;
+                }
                 HideProgressBar();
                 // Going back is locked only after rendering completes.
                 LockGoBack(true);

@@ -139,10 +139,10 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
                     foreach (var valuesArray in valuesList)
                     {
                         // Each entry is read as from, label, to: index 0 and 2 are the ends, index
-                        // 1 is the shown value. Text that is not a GUID throws here and aborts
-                        // construction.
-                        var from = new System.Guid(valuesArray[0]);
-                        var to = new System.Guid(valuesArray[2]);
+                        // 1 is the shown value. An end that is blank or not a GUID becomes
+                        // Guid.Empty, as in the boxes.
+                        var from = Stimulsoft.Report.RT.Helpers.StiGlobalHelper.StringToGuid(valuesArray[0]);
+                        var to = Stimulsoft.Report.RT.Helpers.StiGlobalHelper.StringToGuid(valuesArray[2]);
                         var diRange = new StiDialogInfoRange(from, to, valuesArray[1]);
                         listRange.Add(diRange);
                     }

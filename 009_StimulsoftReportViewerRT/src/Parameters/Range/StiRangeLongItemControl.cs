@@ -157,7 +157,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
                     foreach (var valuesArray in valuesList)
                     {
                         // Entries are from, label, to; an unparsable end becomes 0 instead of
-                        // throwing, unlike the GUID editor.
+                        // throwing.
                         long from, to;
                         if (!long.TryParse(valuesArray[0], out from)) from = 0;
                         if (!long.TryParse(valuesArray[2], out to)) to = 0;

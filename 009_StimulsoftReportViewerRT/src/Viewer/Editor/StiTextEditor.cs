@@ -210,10 +210,9 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer.Editor
 
             StiOptions.Engine.GlobalEvents.InvokeEnableEditorMode(report);
 
-            // Components is cleared, but AllComponents is not, so each Open adds the same fields
-            // to AllComponents again.
             Index = 0;
             Components.Clear();
+            AllComponents.Clear();
 
             foreach (StiPage page in report.RenderedPages)
             {
