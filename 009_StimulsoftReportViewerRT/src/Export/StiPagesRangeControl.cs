@@ -127,6 +127,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export
 
 			var text = _textBoxCustom.Text;
 			var changed = false;
+			var start = _textBoxCustom.SelectionStart;
 			var i = 0;
 			while (i < text.Length)
 			{
@@ -139,6 +140,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export
 					// place and is still checked.
 					text = text.Remove(i, 1);
 					changed = true;
+					// A character removed before the caret moves the caret back by one.
+					if (i < start) start--;
 				}
 				else
 					i++;
@@ -149,9 +152,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export
 		        // Setting Text raises TextChanged again; the lock makes that nested call return at
 		        // once.
 		        _lock = true;
-		        // Caret position is taken before the text is replaced and put back after, so the
-		        // caret does not jump to the start.
-		        var start = _textBoxCustom.SelectionStart;
+		        // Caret position, taken before the text is replaced and moved back by the removed
+		        // characters before it, is put back after, so the caret does not jump to the start.
                 _textBoxCustom.Text = text;
                 _textBoxCustom.SelectionStart = start;
                 _lock = false;

@@ -4,6 +4,7 @@ using Stimulsoft.Base;
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 using Stimulsoft.Report.Export;
 using Windows.UI.Xaml;
@@ -139,6 +140,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 				return;
 
 			StiExportReportPage.ShowProgressRing(gridRoot);
+			// The page is disabled while the export runs, so its back button cannot leave it midway.
+			IsEnabled = false;
 
 			var settings = new StiCsvExportSettings
 			    {
@@ -150,13 +153,25 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 		    // Settings are only saved after the export is awaited, so an export that throws leaves
 		    // the earlier stored choices unchanged.
-		    await _exportService.ExportCsvAsync(_report, file, settings);
-			
-			StiExportReportPage.HideProgressRing(gridRoot);
+			try
+			{
+				await _exportService.ExportCsvAsync(_report, file, settings);
+			}
+			catch (Exception exception)
+			{
+				// A failed export is reported and the page stays, so the user can try again or go back.
+				await StiMessageBox.ShowAsync(exception.Message, HeaderText, StiMessageBoxButton.Ok);
+				return;
+			}
+			finally
+			{
+				StiExportReportPage.HideProgressRing(gridRoot);
+				IsEnabled = true;
+			}
 
             SaveSettings();
 
-			// The progress ring is hidden before going back is unlocked.
+			// The progress ring is hidden before the page goes back.
 			LockGoBack(false);
 		}
 		#endregion

@@ -12,6 +12,7 @@ using Windows.UI.Xaml.Shapes;
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 using Stimulsoft.Report.Export;
 using Windows.UI.Xaml.Documents;
@@ -208,6 +209,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 			if (file != null)
 			{
 			    StiExportReportPage.ShowProgressRing(this.gridRoot);
+				// The page is disabled while the export runs, so its back button cannot leave it midway.
+				this.IsEnabled = false;
 
 				var settings = new StiDbfExportSettings
 				               {
@@ -216,11 +219,22 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 				                   OpenAfterExport = this.checkBoxOpenAfterExport.IsOn
 				               };
-				// The progress ring is hidden only after this completes; if the export throws, the
-				// ring stays and settings are not saved.
-				await this._exportService.ExportDbfAsync(this._report, file, settings);
-
-			    StiExportReportPage.HideProgressRing(this.gridRoot);
+				// The progress ring is hidden once this ends; if the export throws, the failure is
+				// shown, the page stays and settings are not saved.
+				try
+				{
+					await this._exportService.ExportDbfAsync(this._report, file, settings);
+				}
+				catch (Exception exception)
+				{
+					await StiMessageBox.ShowAsync(exception.Message, this.HeaderText, StiMessageBoxButton.Ok);
+					return;
+				}
+				finally
+				{
+					StiExportReportPage.HideProgressRing(this.gridRoot);
+					this.IsEnabled = true;
+				}
                 // Settings are remembered only after a successful export, not on cancel.
                 this.SaveSettings();
 

@@ -1,6 +1,7 @@
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 using Stimulsoft.Report.Dictionary;
 using Stimulsoft.Report.Export;
@@ -251,50 +252,66 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                 // The busy indicator stays up across the awaited export and is hidden only after
                 // it finishes.
                 StiExportReportPage.ShowProgressRing(gridRoot);
+                // The page is disabled while the export runs, so its back button cannot leave it
+                // midway.
+                IsEnabled = false;
 
-                #region Excel
-                // Only the Excel and Excel 2007 services export; with any other service the
-                // indicator is shown and hidden without writing the file.
-                if (_exportService is StiExcelExportService)
+                try
                 {
-                    var settings = new StiExcelExportSettings
+                    #region Excel
+                    // Only the Excel and Excel 2007 services export; with any other service the
+                    // indicator is shown and hidden without writing the file.
+                    if (_exportService is StiExcelExportService)
                     {
-                        PageRange = this.pagesRange.GetPagesRange(),
-                        UseOnePageHeaderAndFooter = checkBoxUseOnePageHeaderAndFooter.IsOn,
-                        ExportDataOnly = checkBoxExportDataOnly.IsOn,
-                        ExportEachPageToSheet = checkBoxExportEachPageToSheet.IsOn,
-                        ExportPageBreaks = checkBoxExportPageBreaks.IsOn,
-                        ImageResolution = this.Resolution,
-                        ImageQuality = this.ImageQuality,
-                        OpenAfterExport = checkBoxOpenAfterExport.IsOn,
-                    };
+                        var settings = new StiExcelExportSettings
+                        {
+                            PageRange = this.pagesRange.GetPagesRange(),
+                            UseOnePageHeaderAndFooter = checkBoxUseOnePageHeaderAndFooter.IsOn,
+                            ExportDataOnly = checkBoxExportDataOnly.IsOn,
+                            ExportEachPageToSheet = checkBoxExportEachPageToSheet.IsOn,
+                            ExportPageBreaks = checkBoxExportPageBreaks.IsOn,
+                            ImageResolution = this.Resolution,
+                            ImageQuality = this.ImageQuality,
+                            OpenAfterExport = checkBoxOpenAfterExport.IsOn,
+                        };
 
-                    // Both branches build the same option values into their own settings type, so
-                    // an option added to one should be added to the other.
-                    await ((StiExcelExportService)_exportService).ExportExcelAsync(_report, file, settings);
+                        // Both branches build the same option values into their own settings type,
+                        // so an option added to one should be added to the other.
+                        await ((StiExcelExportService)_exportService).ExportExcelAsync(_report, file, settings);
+                    }
+                    #endregion
+
+                    #region Excel2007
+                    else if (_exportService is StiExcel2007ExportService)
+                    {
+                        var settings2007 = new StiExcel2007ExportSettings
+                        {
+                            PageRange = this.pagesRange.GetPagesRange(),
+                            UseOnePageHeaderAndFooter = checkBoxUseOnePageHeaderAndFooter.IsOn,
+                            ExportDataOnly = checkBoxExportDataOnly.IsOn,
+                            ExportEachPageToSheet = checkBoxExportEachPageToSheet.IsOn,
+                            ExportPageBreaks = checkBoxExportPageBreaks.IsOn,
+                            ImageResolution = this.Resolution,
+                            ImageQuality = this.ImageQuality,
+                            OpenAfterExport = checkBoxOpenAfterExport.IsOn,
+                        };
+
+                        await ((StiExcel2007ExportService)_exportService).ExportExcelAsync(_report, file, settings2007);
+                    }
+                    #endregion
                 }
-                #endregion
-
-                #region Excel2007
-                else if (_exportService is StiExcel2007ExportService)
+                catch (Exception exception)
                 {
-                    var settings2007 = new StiExcel2007ExportSettings
-                    {
-                        PageRange = this.pagesRange.GetPagesRange(),
-                        UseOnePageHeaderAndFooter = checkBoxUseOnePageHeaderAndFooter.IsOn,
-                        ExportDataOnly = checkBoxExportDataOnly.IsOn,
-                        ExportEachPageToSheet = checkBoxExportEachPageToSheet.IsOn,
-                        ExportPageBreaks = checkBoxExportPageBreaks.IsOn,
-                        ImageResolution = this.Resolution,
-                        ImageQuality = this.ImageQuality,
-                        OpenAfterExport = checkBoxOpenAfterExport.IsOn,
-                    };
-
-                    await ((StiExcel2007ExportService)_exportService).ExportExcelAsync(_report, file, settings2007);
+                    // A failed export is reported and the page stays, so the user can try again or
+                    // go back.
+                    await StiMessageBox.ShowAsync(exception.Message, HeaderText, StiMessageBoxButton.Ok);
+                    return;
                 }
-                #endregion
-
-                StiExportReportPage.HideProgressRing(gridRoot);
+                finally
+                {
+                    StiExportReportPage.HideProgressRing(gridRoot);
+                    IsEnabled = true;
+                }
                 // Settings are saved only after an export has run, so leaving the page without
                 // exporting keeps the previous choices.
                 SaveSettings();

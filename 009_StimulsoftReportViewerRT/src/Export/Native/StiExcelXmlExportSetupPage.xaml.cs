@@ -10,6 +10,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
     using Windows.UI.Xaml.Automation;
     using Windows.UI.Xaml.Navigation;
     using Stimulsoft.Helper.RT.Controls;
+    using Stimulsoft.Helper.RT.MessageBox;
     using Stimulsoft.Helper.RT;
     using Stimulsoft.Base.Localization;
     using Stimulsoft.Helper.RT.PageNavigation;
@@ -128,9 +129,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         }
 
         /// <summary>
-        /// async void so the XAML Click handler can await; an exception from the file picker or
-        /// export is not observed by any caller. The progress ring is hidden and settings saved
-        /// only after the export finishes without throwing.
+        /// async void so the XAML Click handler can await; an exception from the file picker is not
+        /// observed by any caller, one from the export is shown. The progress ring is hidden once
+        /// the export ends, and settings are saved only after it finishes without throwing.
         /// </summary>
         private async void ButtonExportClick(object sender, RoutedEventArgs e)
         {
@@ -140,6 +141,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             if (file == null) return;
 
             StiExportReportPage.ShowProgressRing(this.gridRoot);
+            // The page is disabled while the export runs, so its back button cannot leave it
+            // midway.
+            this.IsEnabled = false;
 
             var exportSettings = new StiExcelXmlExportSettings
             {
@@ -147,9 +151,20 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                 OpenAfterExport = this.checkBoxOpenAfterExport.IsOn
             };
 
-            await this._exportService.ExportExcelAsync(this._report, file, exportSettings);
-
-            StiExportReportPage.HideProgressRing(this.gridRoot);
+            try
+            {
+                await this._exportService.ExportExcelAsync(this._report, file, exportSettings);
+            }
+            catch (Exception exception)
+            {
+                await StiMessageBox.ShowAsync(exception.Message, this.HeaderText, StiMessageBoxButton.Ok);
+                return;
+            }
+            finally
+            {
+                StiExportReportPage.HideProgressRing(this.gridRoot);
+                this.IsEnabled = true;
+            }
 
             this.SaveSettings();
             this.LockGoBack(false);

@@ -16,6 +16,7 @@ using Windows.UI.Xaml.Media.Imaging;
 using Stimulsoft.Report.Viewer.RT;
 using Windows.UI.Xaml.Shapes;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Windows.UI.Core;
 using Windows.UI.Xaml.Automation;
 using Windows.ApplicationModel;
@@ -232,6 +233,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                 // The ring is shown only after a file is chosen, so it covers just the export
                 // itself.
                 StiExportReportPage.ShowProgressRing(gridRoot);
+                // The page is disabled while the export runs, so its back button cannot leave it
+                // midway.
+                this.IsEnabled = false;
                 var settings = new StiHtmlExportSettings
                 {
                     PageRange = pagesRange.GetPagesRange(),
@@ -243,14 +247,27 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                     OpenAfterExport = this.checkBoxOpenAfterExport.IsOn
                 };
 
-                await _exportService.ExportHtmlAsync(_report, file, settings);
-
-                StiExportReportPage.HideProgressRing(gridRoot);
+                try
+                {
+                    await _exportService.ExportHtmlAsync(_report, file, settings);
+                }
+                catch (Exception exception)
+                {
+                    // A failed export is reported and the page stays, so the user can try again or
+                    // go back.
+                    await StiMessageBox.ShowAsync(exception.Message, this.HeaderText, StiMessageBoxButton.Ok);
+                    return;
+                }
+                finally
+                {
+                    StiExportReportPage.HideProgressRing(gridRoot);
+                    this.IsEnabled = true;
+                }
                 // Choices are persisted only after a successful export completes; cancelling or an
                 // exception in the export leaves the previous settings in place.
                 this.SaveSettings();
-                // Runs after the export finishes, releasing the back-navigation lock so the user
-                // can leave the page.
+                // Runs after the export finishes and goes back to the page this one was opened
+                // from.
                 this.LockGoBack(false);
             }
         }

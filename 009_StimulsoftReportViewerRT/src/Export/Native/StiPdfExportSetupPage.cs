@@ -10,6 +10,7 @@ using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
 using Stimulsoft.Helper.RT;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 using Stimulsoft.Base.Localization;
 
@@ -164,6 +165,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 			if (pdf_file != null)
 			{
 				StiExportReportPage.ShowProgressRing(this.gridRoot);
+				// The page is disabled while the export runs, so its back button cannot leave it midway.
+				this.IsEnabled = false;
 				StiPdfExportSettings settings = new StiPdfExportSettings();
 				settings.PageRange = this.pagesRange.GetPagesRange();
 				// The slider runs 0 to 100 while the export takes a 0 to 1 fraction, so a slider
@@ -173,9 +176,21 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                 settings.Compressed = this.checkBoxCompressed.IsOn;
 				settings.OpenAfterExport = this.checkBoxOpenAfterExport.IsOn;
 
-				await this.exportService.ExportPdfAsync(this.report, pdf_file, settings);
-
-				StiExportReportPage.HideProgressRing(this.gridRoot);
+				try
+				{
+					await this.exportService.ExportPdfAsync(this.report, pdf_file, settings);
+				}
+				catch (Exception exception)
+				{
+					// A failed export is reported and the page stays, so the user can try again or go back.
+					await StiMessageBox.ShowAsync(exception.Message, this.HeaderText, StiMessageBoxButton.Ok);
+					return;
+				}
+				finally
+				{
+					StiExportReportPage.HideProgressRing(this.gridRoot);
+					this.IsEnabled = true;
+				}
 
 				// Settings are saved only after an export has finished, so choices made on a page
 				// that is left without exporting are not kept for next time.

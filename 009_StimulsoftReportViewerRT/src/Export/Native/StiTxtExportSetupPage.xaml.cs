@@ -15,6 +15,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
     using Windows.UI.Xaml.Navigation;
     using Windows.UI.Xaml.Shapes;
     using Helper.RT.Controls;
+    using Helper.RT.MessageBox;
     using Stimulsoft.Report.Export;
 
     public sealed partial class StiTxtExportSetupPage : StiPageNavigation
@@ -237,9 +238,11 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             var file = await this._exportService.GetFileStream(this._report.ReportName);
             if (file == null) return;
 
-            // The ring is only hidden after the export completes; if the export throws, the ring
-            // and the settings save are both skipped.
+            // The ring is hidden once the export ends; if the export throws, the failure is shown
+            // and the settings save is skipped. The page is disabled meanwhile, so its back button
+            // cannot leave it midway.
             StiExportReportPage.ShowProgressRing(gridRoot);
+            IsEnabled = false;
 
             StiTxtExportSettings settings = new StiTxtExportSettings();
             settings.PageRange = this.pagesRange.GetPagesRange();
@@ -253,9 +256,20 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             settings.ZoomY = this.ZoomY;
             settings.OpenAfterExport = this.checkBoxOpenAfterExport.IsOn;
 
-            await _exportService.ExportTxtAsync(_report, file, settings);
-
-            StiExportReportPage.HideProgressRing(gridRoot);
+            try
+            {
+                await _exportService.ExportTxtAsync(_report, file, settings);
+            }
+            catch (Exception exception)
+            {
+                await StiMessageBox.ShowAsync(exception.Message, HeaderText, StiMessageBoxButton.Ok);
+                return;
+            }
+            finally
+            {
+                StiExportReportPage.HideProgressRing(gridRoot);
+                IsEnabled = true;
+            }
 
             // Settings are stored only after a successful export, so cancelled or failed attempts
             // leave the previous choices in place.

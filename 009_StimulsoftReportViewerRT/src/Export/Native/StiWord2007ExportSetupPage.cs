@@ -10,6 +10,7 @@ using Stimulsoft.Report.Export;
 using Stimulsoft.Base.Localization;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 
 namespace Stimulsoft.Report.Viewer.RT.Export.Native
@@ -184,6 +185,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             if (file != null)
             {
                 StiExportReportPage.ShowProgressRing(gridRoot);
+                // The page is disabled while the export runs, so its back button cannot leave it
+                // midway.
+                IsEnabled = false;
                 
                 var settings = new StiWord2007ExportSettings
                 {
@@ -195,13 +199,26 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                     OpenAfterExport = checkBoxOpenAfterExport.IsOn
                 };
                                 
-                await _exportService.ExportWordAsync(_report, file, settings);
-
-                StiExportReportPage.HideProgressRing(gridRoot);
+                try
+                {
+                    await _exportService.ExportWordAsync(_report, file, settings);
+                }
+                catch (Exception exception)
+                {
+                    // A failed export is reported and the page stays, so the user can try again or
+                    // go back.
+                    await StiMessageBox.ShowAsync(exception.Message, HeaderText, StiMessageBoxButton.Ok);
+                    return;
+                }
+                finally
+                {
+                    StiExportReportPage.HideProgressRing(gridRoot);
+                    IsEnabled = true;
+                }
                 // Settings are saved only after the export completes, so a failed export keeps the
                 // previous choices.
                 SaveSettings();
-                // Going back is unlocked only once the export has finished.
+                // The page goes back only once the export has finished.
                 LockGoBack(false);
             }
         }

@@ -13,6 +13,7 @@ using Windows.UI.Xaml.Navigation;
 using Windows.UI.Xaml.Shapes;
 using Stimulsoft.Helper.RT;
 using Stimulsoft.Helper.RT.Controls;
+using Stimulsoft.Helper.RT.MessageBox;
 using Stimulsoft.Helper.RT.PageNavigation;
 
 namespace Stimulsoft.Report.Viewer.RT.Export.Native
@@ -125,6 +126,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             if (service != null)
             {
                 StiExportReportPage.ShowProgressRing(this.gridRoot);
+                // The page is disabled while the export runs, so its back button cannot leave it
+                // midway.
+                this.IsEnabled = false;
 
                 var settings = new StiPpt2007ExportSettings
                 {
@@ -133,10 +137,21 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
                 };
 
                 // The progress ring covers row 1 of the grid while the export runs, and it is
-                // removed only after the export completes.
-                await service.ExportPowerPointAsync(this._report, file, settings);
-
-                StiExportReportPage.HideProgressRing(this.gridRoot);
+                // removed once the export ends; a failed export is reported and the page stays.
+                try
+                {
+                    await service.ExportPowerPointAsync(this._report, file, settings);
+                }
+                catch (Exception exception)
+                {
+                    await StiMessageBox.ShowAsync(exception.Message, this.HeaderText, StiMessageBoxButton.Ok);
+                    return;
+                }
+                finally
+                {
+                    StiExportReportPage.HideProgressRing(this.gridRoot);
+                    this.IsEnabled = true;
+                }
 
                 // Settings are saved only after a successful export, so a cancel or a failure
                 // keeps the previous toggle value.
