@@ -1825,11 +1825,12 @@ namespace Stimulsoft.Report.WebSL
                         }
                         catch
                         {
+                            exception = true;
                         }
                     }
                 }
 
-                resultString = Stimulsoft.Report.Viewer.StiViewerHelper.CheckReportOnInteractions(this.report);
+                if (!exception) resultString = Stimulsoft.Report.Viewer.StiViewerHelper.CheckReportOnInteractions(this.report);
             }
 
             this.ResponseData(resultString);
@@ -1859,7 +1860,7 @@ namespace Stimulsoft.Report.WebSL
                     }
 
 
-                    if (!exception && this.report.CompilerResults != null && this.report.CompilerResults.Errors.Count > 0)
+                    if (exception || (this.report.CompilerResults != null && this.report.CompilerResults.Errors.Count > 0))
                     {
                         this.ResponseData(" ");
                         return;
@@ -1871,10 +1872,11 @@ namespace Stimulsoft.Report.WebSL
                     }
                     catch
                     {
+                        exception = true;
                     }
                 }
 
-                resultString = Stimulsoft.Report.Viewer.StiViewerHelper.GetResultPreviewReportOnePage(this.report.RenderedPages.Count, this.report.RenderedPages[0], ReportGuid);
+                if (!exception) resultString = Stimulsoft.Report.Viewer.StiViewerHelper.GetResultPreviewReportOnePage(this.report.RenderedPages.Count, this.report.RenderedPages[0], ReportGuid);
             }
 
             this.ResponseData(resultString);
