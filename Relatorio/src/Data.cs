@@ -271,8 +271,8 @@ namespace Relatorio
             string _biometriapessoainterna;
             string _validabiometriapessoainterna;
             string _duploacessopessoainterna;
-            string _tempoacessopessoainterna;
-            string _coonfirmaacessopessoainterna;
+            string _tempopassagempessoainterna;
+            string _confirmaacessopessoainterna;
             string _autorizavisitapessoainterna;
             string _inforecepcaopessoainterna;
             string _computadoroficialpessoainterna;
@@ -351,12 +351,8 @@ namespace Relatorio
             public string BiometriaPessoaInterna { get { return _biometriapessoainterna; } set { _biometriapessoainterna = value; } }
             public string ValidaBiometriaPessoaInterna { get { return _validabiometriapessoainterna; } set { _validabiometriapessoainterna = value; } }
             public string DuploAcessoPessoaInterna { get { return _duploacessopessoainterna; } set { _duploacessopessoainterna = value; } }
-            /// <summary>
-            /// The public name and its backing field differ; the report sees only the property
-            /// name.
-            /// </summary>
-            public string TempoPassagemPessoaInterna { get { return _tempoacessopessoainterna; } set { _tempoacessopessoainterna = value; } }
-            public string ConfirmaAcessoPessoaInterna { get { return _coonfirmaacessopessoainterna; } set { _coonfirmaacessopessoainterna = value; } }
+            public string TempoPassagemPessoaInterna { get { return _tempopassagempessoainterna; } set { _tempopassagempessoainterna = value; } }
+            public string ConfirmaAcessoPessoaInterna { get { return _confirmaacessopessoainterna; } set { _confirmaacessopessoainterna = value; } }
             public string AutorizaVisitaPessoaInterna { get { return _autorizavisitapessoainterna; } set { _autorizavisitapessoainterna = value; } }
             public string InfoRecepcaoPessoaInterna { get { return _inforecepcaopessoainterna; } set { _inforecepcaopessoainterna = value; } }
             public string ComputadorOficialPessoaInterna { get { return _computadoroficialpessoainterna; } set { _computadoroficialpessoainterna = value; } }
@@ -550,21 +546,17 @@ namespace Relatorio
             string _complemento2pessoa;
             string _complemento3pessoa;
 
-            /// <summary>
-            /// These backing fields are spelled differently from their parameters and properties;
-            /// only the property names are visible to the report.
-            /// </summary>
-            string _placaveiculopesspa;
-            string _modeloveiculopesspa;
-            string _corveiculopesspa;
-            string _classeveiculopesspa;
+            string _placaveiculopessoa;
+            string _modeloveiculopessoa;
+            string _corveiculopessoa;
+            string _classeveiculopessoa;
 
             string _nomevisitado;
             string _classevisitado;
             string _departamentovisitado;
             string _telefonevisitado;
             string _centrocustovisitado;
-            string _localilizacaovisitado;
+            string _localizacaovisitado;
             string _unidadevisitado;
             string _motivoidentificacao;
             string _mascaraidacesso;
@@ -594,17 +586,17 @@ namespace Relatorio
             public string Complemento2Pessoa { get { return _complemento2pessoa; } set { _complemento2pessoa = value; } }
             public string Complemento3Pessoa { get { return _complemento3pessoa; } set { _complemento3pessoa = value; } }
 
-            public string PlacaVeiculoPessoa { get { return _placaveiculopesspa; } set { _placaveiculopesspa = value; } }
-            public string ModeloVeiculoPessoa { get { return _modeloveiculopesspa; } set { _modeloveiculopesspa = value; } }
-            public string CorVeiculoPessoa { get { return _corveiculopesspa; } set { _corveiculopesspa = value; } }
-            public string ClasseVeiculoPessoa { get { return _classeveiculopesspa; } set { _classeveiculopesspa = value; } }
+            public string PlacaVeiculoPessoa { get { return _placaveiculopessoa; } set { _placaveiculopessoa = value; } }
+            public string ModeloVeiculoPessoa { get { return _modeloveiculopessoa; } set { _modeloveiculopessoa = value; } }
+            public string CorVeiculoPessoa { get { return _corveiculopessoa; } set { _corveiculopessoa = value; } }
+            public string ClasseVeiculoPessoa { get { return _classeveiculopessoa; } set { _classeveiculopessoa = value; } }
 
             public string NomeVisitado { get { return _nomevisitado; } set { _nomevisitado = value; } }
             public string ClasseVisitado { get { return _classevisitado; } set { _classevisitado = value; } }
             public string DepartamentoVisitado { get { return _departamentovisitado; } set { _departamentovisitado = value; } }
             public string TelefoneVisitado { get { return _telefonevisitado; } set { _telefonevisitado = value; } }
             public string CentroCustoVisitado { get { return _centrocustovisitado; } set { _centrocustovisitado = value; } }
-            public string LocalizacaoVisitado { get { return _localilizacaovisitado; } set { _localilizacaovisitado = value; } }
+            public string LocalizacaoVisitado { get { return _localizacaovisitado; } set { _localizacaovisitado = value; } }
             public string UnidadeVisitado { get { return _unidadevisitado; } set { _unidadevisitado = value; } }
             public string MotivoIdentificacao { get { return _motivoidentificacao; } set { _motivoidentificacao = value; } }
             public string MascaraIDAcesso { get { return _mascaraidacesso; } set { _mascaraidacesso = value; } }
