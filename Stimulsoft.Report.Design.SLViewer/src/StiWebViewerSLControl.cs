@@ -115,8 +115,7 @@ namespace Stimulsoft.Report.Design.SLViewer
         {
             string jsFileName = "document.js";
 
-            bool isSilverlight40 = false;
-            isSilverlight40 = true;            
+            bool isSilverlight40 = true;
 
             string fileName = Path.Combine(TempPath, jsFileName); 
             // Double braces are literal braces for string.Format. Base64 text holds only letters,
