@@ -32,11 +32,11 @@ namespace Stimulsoft.Report.Viewer.SL.Design
                     // FrameworkElement itself.
                     if (type.IsSubclassOf(typeof(System.Windows.FrameworkElement)))
                     {
-                        var typeDescriptor = TypeDescriptor.GetAttributes(type)[typeof(StiSLToolboxBrowsableAttribute)] as StiSLToolboxBrowsableAttribute;
+                        var browsableAttribute = TypeDescriptor.GetAttributes(type)[typeof(StiSLToolboxBrowsableAttribute)] as StiSLToolboxBrowsableAttribute;
                         
                         // A missing marker attribute counts as not browsable, so only types
                         // explicitly marked browsable show in the toolbox.
-                        var isBrowsable = typeDescriptor != null && typeDescriptor.Browsable;
+                        var isBrowsable = browsableAttribute != null && browsableAttribute.Browsable;
 
                         builder.AddCustomAttributes(type, new Attribute[] {
                             new Microsoft.Windows.Design.ToolboxBrowsableAttribute(isBrowsable),
