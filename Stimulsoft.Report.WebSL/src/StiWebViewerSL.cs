@@ -269,7 +269,7 @@ namespace Stimulsoft.Report.WebSL
                 if (!this.DesignMode && this.report != null)
                 {
                     string data = null;
-                    if (this.report.NeedsCompiling && !(this.report.IsRendered))
+                    if (this.report.NeedsCompiling && !this.report.IsRendered)
                     {
                         if ((this.report.DataStore.Count == 0 && this.report.BusinessObjectsStore.Count == 0) || this.GetPreviewDataSet != null)
                             data = "0" + this.report.SavePackedReportToString();
@@ -277,7 +277,7 @@ namespace Stimulsoft.Report.WebSL
 
                     if (data == null)
                     {
-                        if (!(this.report.IsRendered))
+                        if (!this.report.IsRendered)
                             this.report.Render(false);
 
                         data = "1" + this.report.SavePackedDocumentToString();
@@ -1806,7 +1806,7 @@ namespace Stimulsoft.Report.WebSL
             {
                 bool exception = false;
 
-                if (!(this.report.IsRendered))
+                if (!this.report.IsRendered)
                 {
                     try
                     {
@@ -1848,7 +1848,7 @@ namespace Stimulsoft.Report.WebSL
             {
                 bool exception = false;
 
-                if (!(this.report.IsRendered))
+                if (!this.report.IsRendered)
                 {
                     try
                     {
