@@ -1632,8 +1632,7 @@ namespace Stimulsoft.Report.WebSL
             StiXmlWriter xmlWriter = new StiXmlWriter();
                 xmlWriter.WriteStartElement("XmlResult");
                     #region isSilverlight40
-                    bool isSilverlight40 = false;
-                    isSilverlight40 = true;
+                    bool isSilverlight40 = true;
                     xmlWriter.WriteStartElementAndContent("IsSilverlight40", isSilverlight40);
                     #endregion
                     #region Localization
@@ -1787,9 +1786,7 @@ namespace Stimulsoft.Report.WebSL
         /// </summary>
         private void ServerLoadLanguage(string postString)
         {
-            string lang = postString;
-
-            byte[] bytes = GetLanguageFile(lang);
+            byte[] bytes = GetLanguageFile(postString);
             this.ResponseBuffer(bytes, "text", 0);
 
         }
