@@ -269,7 +269,7 @@ namespace Stimulsoft.Report.WebSL
                 if (!this.DesignMode && this.report != null)
                 {
                     string data = null;
-                    if (this.report.NeedsCompiling && !(this.report.IsRendered))
+                    if (this.report.NeedsCompiling && !this.report.IsRendered)
                     {
                         if ((this.report.DataStore.Count == 0 && this.report.BusinessObjectsStore.Count == 0) || this.GetPreviewDataSet != null)
                             data = "0" + this.report.SavePackedReportToString();
@@ -277,7 +277,7 @@ namespace Stimulsoft.Report.WebSL
 
                     if (data == null)
                     {
-                        if (!(this.report.IsRendered))
+                        if (!this.report.IsRendered)
                             this.report.Render(false);
 
                         data = "1" + this.report.SavePackedDocumentToString();
@@ -1632,8 +1632,7 @@ namespace Stimulsoft.Report.WebSL
             StiXmlWriter xmlWriter = new StiXmlWriter();
                 xmlWriter.WriteStartElement("XmlResult");
                     #region isSilverlight40
-                    bool isSilverlight40 = false;
-                    isSilverlight40 = true;
+                    bool isSilverlight40 = true;
                     xmlWriter.WriteStartElementAndContent("IsSilverlight40", isSilverlight40);
                     #endregion
                     #region Localization
@@ -1787,9 +1786,7 @@ namespace Stimulsoft.Report.WebSL
         /// </summary>
         private void ServerLoadLanguage(string postString)
         {
-            string lang = postString;
-
-            byte[] bytes = GetLanguageFile(lang);
+            byte[] bytes = GetLanguageFile(postString);
             this.ResponseBuffer(bytes, "text", 0);
 
         }
@@ -1806,7 +1803,7 @@ namespace Stimulsoft.Report.WebSL
             {
                 bool exception = false;
 
-                if (!(this.report.IsRendered))
+                if (!this.report.IsRendered)
                 {
                     try
                     {
@@ -1848,7 +1845,7 @@ namespace Stimulsoft.Report.WebSL
             {
                 bool exception = false;
 
-                if (!(this.report.IsRendered))
+                if (!this.report.IsRendered)
                 {
                     try
                     {
