@@ -18,7 +18,7 @@ namespace Stimulsoft.Report.Viewer.RT.Converters
 
         public object ConvertBack(object value, Type type, object parameter, string language)
         {
-            // Both false and null map to Collapsed, never to Hidden.
+            // The value must be a boxed bool; null or any other type throws, as in Convert.
             return (bool) value ? Visibility.Visible : Visibility.Collapsed;
         }
 

@@ -42,7 +42,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer.Visuals
         {
             var canvas = BorderInternal.Child as Canvas;
             if (_page != comp.Page || canvas == null) return;
-            var findVisualComp = canvas.Children.FirstOrDefault(r => r is IStiViewerComponentVisual != false && ((IStiViewerComponentVisual)r).Comp == comp);
+            var findVisualComp = canvas.Children.FirstOrDefault(r => r is IStiViewerComponentVisual && ((IStiViewerComponentVisual)r).Comp == comp);
             // The index and place are kept so the replacement is inserted at the same z-order position,
             // where its containers put it.
             var index = canvas.Children.IndexOf(findVisualComp);
