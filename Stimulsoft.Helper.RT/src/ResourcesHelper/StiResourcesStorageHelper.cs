@@ -12,8 +12,7 @@ namespace Stimulsoft.Helper.RT.ResourcesHelper
             var fileTask = Windows.ApplicationModel.Package.Current.InstalledLocation.GetFileAsync(fileName);
             if (fileTask.ErrorCode == null)
             {
-                var sf = await fileTask;
-                return sf;
+                return await fileTask;
             }
 
             return null;
@@ -28,8 +27,7 @@ namespace Stimulsoft.Helper.RT.ResourcesHelper
             await System.Threading.Tasks.Task.WhenAny(fileTask.AsTask());
             if (fileTask.Status == Windows.Foundation.AsyncStatus.Completed)
             {
-                var sf = await fileTask;
-                return sf;
+                return await fileTask;
             }
 
             return null;
