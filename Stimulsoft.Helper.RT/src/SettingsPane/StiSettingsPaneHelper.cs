@@ -93,12 +93,11 @@ namespace Stimulsoft.Helper.RT.SettingsPane
                 _aboutPopup = new Popup();
                 // The panel fills the window height and is pinned to the right edge by the offset
                 // below.
-                var popup = new StiAboutControl(_aboutPopup) { Height = Windows.UI.Xaml.Window.Current.Bounds.Height };
-                StiAboutControl aboutRect = popup;
+                var aboutControl = new StiAboutControl(_aboutPopup) { Height = Windows.UI.Xaml.Window.Current.Bounds.Height };
 
-                _aboutPopup.HorizontalOffset = Windows.UI.Xaml.Window.Current.Bounds.Width - aboutRect.Width;
+                _aboutPopup.HorizontalOffset = Windows.UI.Xaml.Window.Current.Bounds.Width - aboutControl.Width;
 
-                _aboutPopup.Child = aboutRect;
+                _aboutPopup.Child = aboutControl;
                 _aboutPopup.IsOpen = true;
             }
             else if (cmdId == "stiLocaliz")
