@@ -31,7 +31,7 @@ namespace Stimulsoft.Helper.RT.PageNavigation
         private StiNotSupportSnappedModeControl _snappedControl;
         private bool _topAppbarIsOpened = false;
         private bool _bottomAppbarIsOpened = false;
-        private bool _isDislose = false;
+        private bool _isDisposed = false;
         #endregion
 
         #region Abstracts property
@@ -52,7 +52,7 @@ namespace Stimulsoft.Helper.RT.PageNavigation
         #region Methods
         protected virtual void Dispose()
         {
-            this._isDislose = true;
+            this._isDisposed = true;
             this._snappedControl = null;
             this._backPath = null;
             this._headerGrid = null;
@@ -60,10 +60,9 @@ namespace Stimulsoft.Helper.RT.PageNavigation
 
         protected void LockGoBackTo(Type type)
         {
-            Type helperType = null;
             // The helper type comes from the resource options and may be null; in that case
             // navigation happens without Lock and Unlock.
-            helperType = this.IsViewerPageNavigation ? ResourcesHelper.StiResourcesOptions.ViewerHelperType : ResourcesHelper.StiResourcesOptions.DesignerHelperType;
+            Type helperType = this.IsViewerPageNavigation ? ResourcesHelper.StiResourcesOptions.ViewerHelperType : ResourcesHelper.StiResourcesOptions.DesignerHelperType;
 
             if (helperType != null)
             {
@@ -92,8 +91,7 @@ namespace Stimulsoft.Helper.RT.PageNavigation
 
         protected void LockGoBack(bool checkCommands)
         {
-            Type helperType = null;
-            helperType = this.IsViewerPageNavigation ? ResourcesHelper.StiResourcesOptions.ViewerHelperType : ResourcesHelper.StiResourcesOptions.DesignerHelperType;
+            Type helperType = this.IsViewerPageNavigation ? ResourcesHelper.StiResourcesOptions.ViewerHelperType : ResourcesHelper.StiResourcesOptions.DesignerHelperType;
 
             if (helperType != null)
             {
@@ -301,7 +299,7 @@ namespace Stimulsoft.Helper.RT.PageNavigation
         {
             // After Dispose the header and back shape fields are null, so size changes arriving
             // late must not touch them.
-            if (this._isDislose) return;
+            if (this._isDisposed) return;
 
             // Snapped view shows a notice in place of the page; app bar open states are saved
             // once, when the notice is first created, so later size changes while snapped do not
