@@ -335,7 +335,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
             // example, an ActualHeight of 500 gives (500 - 60) / 40 = 11 rows. Before layout, or
             // on a very short page, the result can be zero or negative, and then every value
             // parameter opens its own column.
-            int visibleColumns = (int)((requestFromUserScrollPanel.ActualHeight - 60) / 40);
+            int rowsPerColumn = (int)((requestFromUserScrollPanel.ActualHeight - 60) / 40);
 
             var grid = new Grid { Margin = new Thickness(10, 0, 4, 0) };
             grid.RowDefinitions.AddToGrid(45, GridUnitType.Pixel);
@@ -347,8 +347,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
             // dividers.
             int valueCount = 1;
 
-            int numColInColumn = 0;
-            int numShowCol = 0;
+            int rowsInColumn = 0;
+            int parameterNumber = 0;
 
             Grid gridColumn = null;
             foreach (StiVariable variable in controls.Keys)
@@ -356,7 +356,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                 UserControl control = controls[variable];
                 // The parameter numbering starts at 1 and runs across all columns, in the order
                 // the controls dictionary gives back its keys.
-                TextBlock label = GetNameVariable(variable, ++numShowCol);
+                TextBlock label = GetNameVariable(variable, ++parameterNumber);
 
                 // A list control always gets a whole column of its own. gridColumn is set to null
                 // afterwards, so the next value parameter never joins this column and starts a
@@ -371,7 +371,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                         //Add Divide Border
                         grid.ColumnDefinitions.AddToGrid(40, GridUnitType.Pixel);
                         columnNum++;
-                        Border divideBordeer = new Border
+                        Border divideBorder = new Border
                         {
                             HorizontalAlignment = HorizontalAlignment.Center,
                             Width = 2,
@@ -380,8 +380,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                         };
                         // The divider spans both outer rows, the header row with the column number
                         // and the content row.
-                        divideBordeer.SetValue(Grid.RowSpanProperty, 2);
-                        grid.Children.AddToGrid(divideBordeer, 0, columnNum);
+                        divideBorder.SetValue(Grid.RowSpanProperty, 2);
+                        grid.Children.AddToGrid(divideBorder, 0, columnNum);
                     }
 
                     grid.ColumnDefinitions.AddToGrid(1, GridUnitType.Auto);
@@ -408,8 +408,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                 else
                 {
                     // A full column is dropped here so that the next block starts a new one.
-                    // numColInColumn is reset only when a new column is made.
-                    if (numColInColumn >= visibleColumns) gridColumn = null;
+                    // rowsInColumn is reset only when a new column is made.
+                    if (rowsInColumn >= rowsPerColumn) gridColumn = null;
                     if (gridColumn == null)
                     {
                         gridColumn = new Grid();
@@ -421,15 +421,15 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                             //Add Divide Border
                             grid.ColumnDefinitions.AddToGrid(40, GridUnitType.Pixel);
                             columnNum++;
-                            Border divideBordeer = new Border
+                            Border divideBorder = new Border
                             {
                                 HorizontalAlignment = HorizontalAlignment.Center,
                                 Width = 2,
                                 Margin = new Thickness(0, 0, 0, 20),
                                 Background = StiStoreColors.DialogLabelForeground
                             };
-                            divideBordeer.SetValue(Grid.RowSpanProperty, 2);
-                            grid.Children.AddToGrid(divideBordeer, 0, columnNum);
+                            divideBorder.SetValue(Grid.RowSpanProperty, 2);
+                            grid.Children.AddToGrid(divideBorder, 0, columnNum);
                         }
 
                         grid.ColumnDefinitions.AddToGrid(1, GridUnitType.Auto);
@@ -446,12 +446,12 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                         };
                         grid.Children.AddToGrid(columnLabel, 0, columnNum);
 
-                        numColInColumn = 0;
+                        rowsInColumn = 0;
                     }
                     gridColumn.RowDefinitions.AddToGrid(1, GridUnitType.Auto);
-                    gridColumn.Children.AddToGrid(label, numColInColumn, 0);
-                    gridColumn.Children.AddToGrid(control, numColInColumn, 1);
-                    numColInColumn++;
+                    gridColumn.Children.AddToGrid(label, rowsInColumn, 0);
+                    gridColumn.Children.AddToGrid(control, rowsInColumn, 1);
+                    rowsInColumn++;
                 }
             }
             if (grid.ColumnDefinitions.Count > 0)
