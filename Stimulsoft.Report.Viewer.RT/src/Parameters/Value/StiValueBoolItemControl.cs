@@ -49,17 +49,17 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 		{
             // The value box stays disabled while user values are not allowed, whatever the "not
             // assigned" box says.
-            if (_variable.DialogInfo.AllowUserValues) _checkBoxValue.IsEnabled = !(_checkBoxNotAssigned.IsChecked == true);
+            if (_variable.DialogInfo.AllowUserValues) _checkBoxValue.IsEnabled = _checkBoxNotAssigned.IsChecked != true;
 		}
 
         private void DropDownButtonItemChanged(object sender, StiParameterInfoValueEventArgs e)
 		{
-		    var obj = e.NewValue as StiDialogInfoValue;
+		    var infoValue = e.NewValue as StiDialogInfoValue;
             // A choice whose key is not a bool clears the value via "not assigned" when that box
             // is shown, and otherwise does nothing.
-            if (obj != null && obj.Key is bool) 
+            if (infoValue != null && infoValue.Key is bool) 
             {
-		        _checkBoxValue.IsChecked = (bool) obj.Key;
+		        _checkBoxValue.IsChecked = (bool) infoValue.Key;
 		    }
             else if(_checkBoxNotAssigned.Visibility == Visibility.Visible)
             {

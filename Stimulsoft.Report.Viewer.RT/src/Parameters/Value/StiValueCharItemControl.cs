@@ -24,10 +24,10 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
                 // The key of the last drop-down pick, unless values may be typed (the box then holds the
                 // key) or none was picked: then the text of the box.
                 if (_checkBoxNotAssigned.IsChecked == true) return null;
-                string _tmpValue = _oldValue == null || _variable.DialogInfo.AllowUserValues ? _textBox.Text : _oldValue.Key.ToString();
+                string text = _oldValue == null || _variable.DialogInfo.AllowUserValues ? _textBox.Text : _oldValue.Key.ToString();
                 // An empty key gives a space; otherwise only the first character is used, e.g. key
                 // "ab" gives 'a'.
-                return _tmpValue.Length == 0 ? ' ' : _tmpValue.ToCharArray()[0];
+                return text.Length == 0 ? ' ' : text.ToCharArray()[0];
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 		{
             // Runs on both Checked and Unchecked, so the text box state always follows the check
             // box.
-            _textBox.IsEnabled = !(_checkBoxNotAssigned.IsChecked == true);
+            _textBox.IsEnabled = _checkBoxNotAssigned.IsChecked != true;
 		}
 
         private void DropDownButtonItemChanged(object sender, StiParameterInfoValueEventArgs e)

@@ -186,9 +186,9 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
                     {
                         // The 1x1 size is only a placeholder; SetSource replaces the pixels with
                         // the decoded file.
-                        var WB = new WriteableBitmap(1, 1);
-                        WB.SetSource(stream);
-                        this._pictureBox.Source = WB;
+                        var bitmap = new WriteableBitmap(1, 1);
+                        bitmap.SetSource(stream);
+                        this._pictureBox.Source = bitmap;
                     }
                 }
             }

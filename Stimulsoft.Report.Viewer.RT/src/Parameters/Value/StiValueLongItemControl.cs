@@ -71,7 +71,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
         {
             // The box is three-state typed, so a null IsChecked counts as unticked and keeps the
             // text box enabled.
-            _textBox.IsEnabled = ((_checkBoxNotAssigned.IsChecked == null) || ((bool)_checkBoxNotAssigned.IsChecked) != true);
+            _textBox.IsEnabled = _checkBoxNotAssigned.IsChecked != true;
         }
 
         private void DropDownButtonItemChanged(object sender, StiParameterInfoValueEventArgs e)
@@ -102,8 +102,8 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
             panel.Children.Add(_textBox = new TextBox { Width = 300, InputScope = Stimulsoft.Helper.RT.Helpers.StiInputScopeHelpers.Number});
             panel.Children.Add(_dropDownButton = new StiParameterDropDownButton { Margin = new Thickness(3, 0, 3, 0) });
             panel.Children.Add(_checkBoxNotAssigned = new CheckBox { VerticalAlignment = VerticalAlignment.Center, Visibility = Visibility.Collapsed, Content = StiLocalization.Get("Report", "NotAssigned") });
-            this._checkBoxNotAssigned.Checked += new RoutedEventHandler(CheckBoxNotAssignedChecked);
-            this._checkBoxNotAssigned.Unchecked += new RoutedEventHandler(CheckBoxNotAssignedChecked);
+            this._checkBoxNotAssigned.Checked += CheckBoxNotAssignedChecked;
+            this._checkBoxNotAssigned.Unchecked += CheckBoxNotAssignedChecked;
             _checkBoxNotAssigned.Foreground = StiStoreColors.DialogLabelForeground;
         }
         #endregion
@@ -152,7 +152,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
             // The handler is only attached when there are items, so an empty list never changes
             // the value.
             if (listValues.Count == 0) _dropDownButton.Visibility = Visibility.Collapsed;
-            else _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(this.DropDownButtonItemChanged);
+            else _dropDownButton.ItemChanged += this.DropDownButtonItemChanged;
             _textBox.IsReadOnly = !variable.DialogInfo.AllowUserValues;
 
             // The "not assigned" box appears only for nullable integer types and only when user

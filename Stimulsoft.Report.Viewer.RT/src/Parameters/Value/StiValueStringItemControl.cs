@@ -90,16 +90,16 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
                 for (int index = 0; index < listDialogInfoItems.Count; index++)
                 {
                     // Entries that are not string items are skipped.
-                    var itemLong = listDialogInfoItems[index] as StiStringDialogInfoItem;
-                    if (itemLong == null) continue;
-                    var item = new StiDialogInfoValue(itemLong.Key, itemLong.Value);
+                    var itemString = listDialogInfoItems[index] as StiStringDialogInfoItem;
+                    if (itemString == null) continue;
+                    var item = new StiDialogInfoValue(itemString.Key, itemString.Value);
                     listValues.Add(item);
                 }
             }
             this._dropDownButton.ListValues = listValues;
             // The handler is attached only when the list has items.
             if (listValues.Count == 0) _dropDownButton.Visibility = Visibility.Collapsed;
-            else _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(this.DropDownButtonItemChanged);
+            else _dropDownButton.ItemChanged += this.DropDownButtonItemChanged;
 
             _textBox.IsReadOnly = !variable.DialogInfo.AllowUserValues;
            

@@ -16,7 +16,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
     {
         #region Fields
         private readonly StiVariable _variable;
-        private TextBox _timePicker;
+        private TextBox _textBox;
         private StiParameterDropDownButton _dropDownButton;
         private CheckBox _checkBoxNotAssigned;
         #endregion
@@ -36,7 +36,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
                 TimeSpan result;
                 // Text that fails to parse gives TimeSpan.Zero, so an empty or bad entry reads as
                 // zero, not as null.
-                TimeSpan.TryParse(this._timePicker.Text, out result);
+                TimeSpan.TryParse(this._textBox.Text, out result);
                 return result;
             }
         }
@@ -62,14 +62,14 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
             {
                 // The key is cast to TimeSpan, so every list key must hold a TimeSpan; the loaders
                 // below always store one.
-                this._timePicker.Text = ((TimeSpan) item.Key).ToString();
+                this._textBox.Text = ((TimeSpan) item.Key).ToString();
             }
         }
 
         private void CheckBoxNotAssignedCheckedChanged(object sender, RoutedEventArgs e)
         {
             // A null IsChecked counts as unticked, so the text box stays enabled.
-            this._timePicker.IsEnabled = !_checkBoxNotAssigned.IsChecked.HasValue || !_checkBoxNotAssigned.IsChecked.Value;
+            this._textBox.IsEnabled = !_checkBoxNotAssigned.IsChecked.HasValue || !_checkBoxNotAssigned.IsChecked.Value;
         }
         #endregion
 
@@ -80,11 +80,11 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
 
             StackPanel panel;
             this.Content = panel = new StackPanel { Orientation = Orientation.Horizontal };
-            panel.Children.Add(_timePicker = new TextBox { Width = 300 });
+            panel.Children.Add(_textBox = new TextBox { Width = 300 });
             panel.Children.Add(_dropDownButton = new StiParameterDropDownButton { Margin = new Thickness(3, 0, 3, 0) });
             panel.Children.Add(_checkBoxNotAssigned = new CheckBox { VerticalAlignment = VerticalAlignment.Center, Content = StiLocalization.Get("Report", "NotAssigned") });
-            this._checkBoxNotAssigned.Checked += new RoutedEventHandler(CheckBoxNotAssignedCheckedChanged);
-            this._checkBoxNotAssigned.Unchecked += new RoutedEventHandler(CheckBoxNotAssignedCheckedChanged);
+            this._checkBoxNotAssigned.Checked += CheckBoxNotAssignedCheckedChanged;
+            this._checkBoxNotAssigned.Unchecked += CheckBoxNotAssignedCheckedChanged;
             _checkBoxNotAssigned.Foreground = StiStoreColors.DialogLabelForeground;
         }
         #endregion
@@ -127,18 +127,18 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Value
             this._dropDownButton.ListValues = listValues;
             // The handler is attached only when the list has items.
             if (listValues.Count == 0) _dropDownButton.Visibility = Visibility.Collapsed;
-            else _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(this.DropDownButtonItemChanged);
+            else _dropDownButton.ItemChanged += this.DropDownButtonItemChanged;
 
             this._checkBoxNotAssigned.Visibility = (variable.DialogInfo.AllowUserValues && variable.Type == typeof(TimeSpan?)).ToVisibility();
             // Unlike the other controls, the box is disabled rather than read-only when user
             // values are not allowed; ticking or unticking "not assigned" later re-enables it.
-            this._timePicker.IsEnabled = variable.DialogInfo.AllowUserValues;
+            this._textBox.IsEnabled = variable.DialogInfo.AllowUserValues;
 
             // Only a boxed TimeSpan fills the text; anything else leaves it blank and, for a
             // nullable variable, starts it as "not assigned".
             if (variable.ValueObject is TimeSpan)
             {
-                this._timePicker.Text = ((TimeSpan) variable.ValueObject).ToString();
+                this._textBox.Text = ((TimeSpan) variable.ValueObject).ToString();
             }
             else if (this._checkBoxNotAssigned.Visibility == Visibility.Visible) this._checkBoxNotAssigned.IsChecked = true;
 
