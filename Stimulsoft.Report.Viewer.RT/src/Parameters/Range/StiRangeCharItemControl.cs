@@ -128,7 +128,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
             if (listRanges.Count == 0)
                 _dropDownButton.Visibility = Visibility.Collapsed;
             else
-                _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(DropDownButtonItemChanged);
+                _dropDownButton.ItemChanged += DropDownButtonItemChanged;
 
 
             if (!variable.DialogInfo.AllowUserValues)
@@ -139,11 +139,11 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
 
             // The current value is applied last, so it wins over anything else set during
             // construction.
-            var range2 = (variable.ValueObject as Stimulsoft.Report.Range);
-            if (range2 != null)
+            var valueRange = variable.ValueObject as Stimulsoft.Report.Range;
+            if (valueRange != null)
             {
-                _textBoxFrom.Text = range2.FromObject.ToString();
-                _textBoxTo.Text = range2.ToObject.ToString();
+                _textBoxFrom.Text = valueRange.FromObject.ToString();
+                _textBoxTo.Text = valueRange.ToObject.ToString();
             }
         }
         #endregion      

@@ -126,7 +126,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
             if (listRanges.Count == 0)
                 _dropDownButton.Visibility = Visibility.Collapsed;
             else
-                _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(DropDownButtonItemChanged);
+                _dropDownButton.ItemChanged += DropDownButtonItemChanged;
 
 
             // Unlike the other range rows, the boxes are disabled rather than made read-only when
@@ -137,13 +137,13 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
                 _dateTimeTo.IsEnabled = false;
             }
 
-            var range2 = (variable.ValueObject as Stimulsoft.Report.Range);
-            if (range2 != null)
+            var valueRange = variable.ValueObject as Stimulsoft.Report.Range;
+            if (valueRange != null)
             {
                 // The stored range is assumed to hold DateTime values; the cast throws if it holds
                 // anything else.
-                _dateTimeFrom.Text = ((DateTime)range2.FromObject).ToShortDateString();
-                _dateTimeTo.Text = ((DateTime)range2.ToObject).ToShortDateString();
+                _dateTimeFrom.Text = ((DateTime)valueRange.FromObject).ToShortDateString();
+                _dateTimeTo.Text = ((DateTime)valueRange.ToObject).ToShortDateString();
             }
         }
         #endregion      

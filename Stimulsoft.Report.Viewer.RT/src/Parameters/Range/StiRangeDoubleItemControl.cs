@@ -166,10 +166,9 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
             }
             else
             {
-                List<StiDialogInfoItem> listItems = null;
                 // Items are requested by the same decimal/double type, and each is cast to the
                 // matching item class below.
-                listItems = variable.DialogInfo.GetDialogInfoItems(isDecimal ? typeof(DecimalRange) : typeof(DoubleRange));
+                List<StiDialogInfoItem> listItems = variable.DialogInfo.GetDialogInfoItems(isDecimal ? typeof(DecimalRange) : typeof(DoubleRange));
                 for (int index = 0; index < listItems.Count; index++)
                 {
                     StiDialogInfoRange range = null;
@@ -193,7 +192,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
             if (listRanges.Count == 0)
                 _dropDownButton.Visibility = Visibility.Collapsed;
             else
-                _dropDownButton.ItemChanged += new StiParameterInfoValueEventHandlers(DropDownButtonItemChanged);
+                _dropDownButton.ItemChanged += DropDownButtonItemChanged;
 
 
             // Read-only leaves the boxes focusable but stops typing; presets can still fill them.
@@ -203,13 +202,13 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
                 _textBoxTo.IsReadOnly = true;
             }
 
-            var range2 = (variable.ValueObject as Stimulsoft.Report.Range);
-            if (range2 != null)
+            var valueRange = variable.ValueObject as Stimulsoft.Report.Range;
+            if (valueRange != null)
             {
                 // The stored value is shown via ToString, so its format must parse back with the
                 // same culture in the getter.
-                _textBoxFrom.Text = range2.FromObject.ToString();
-                _textBoxTo.Text = range2.ToObject.ToString();
+                _textBoxFrom.Text = valueRange.FromObject.ToString();
+                _textBoxTo.Text = valueRange.ToObject.ToString();
             }
         }
         #endregion      

@@ -53,13 +53,13 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters.Range
 		#region Methods
 		private void DropDownButtonItemChanged(object sender, StiParameterInfoValueEventArgs e)
 		{
-		    var obj = e.NewValue as StiDialogInfoRange;
-			if (obj == null) return;
+		    var itemRange = e.NewValue as StiDialogInfoRange;
+			if (itemRange == null) return;
 
 		    // The unboxing casts assume the selected range holds TimeSpan bounds; any other boxed
 		    // type throws InvalidCastException.
-		    _timeFrom.Text = ((TimeSpan)obj.From).ToString();
-		    _timeTo.Text = ((TimeSpan)obj.To).ToString();
+		    _timeFrom.Text = ((TimeSpan)itemRange.From).ToString();
+		    _timeTo.Text = ((TimeSpan)itemRange.To).ToString();
 		}
 
 		private void InitializeComponent()
