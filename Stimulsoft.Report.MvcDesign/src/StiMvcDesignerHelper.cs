@@ -595,8 +595,7 @@ namespace Stimulsoft.Report.MvcDesign
             request.InputStream.Position = 0;
             var bytes = request.BinaryRead(request.ContentLength);
             var data = request.ContentEncoding.GetString(bytes);
-            var data2 = StiGZipHelper.Unpack(data);
-            return data2;
+            return StiGZipHelper.Unpack(data);
         }
         #endregion
 
@@ -606,13 +605,11 @@ namespace Stimulsoft.Report.MvcDesign
             var assembly = Assembly.GetAssembly(typeof(StiReport));            
             var version = assembly.GetName().Version;            
 
-            var label = string.Format("{0}.{1}.{2} from {3:D}",
+            return string.Format("{0}.{1}.{2} from {3:D}",
                 version.Major.ToString(),
                 version.Minor.ToString(),
                 version.Build.ToString(),
                 "3 April 2012");
-
-            return label;
         }
         #endregion
 
@@ -779,8 +776,7 @@ namespace Stimulsoft.Report.MvcDesign
         /// <returns>The localization name.</returns>
         public static string GetLocalizationName(HttpRequestBase request)
         {
-            var localizationName = GetRequestData(request);
-            return localizationName;
+            return GetRequestData(request);
         }
         #endregion
 
