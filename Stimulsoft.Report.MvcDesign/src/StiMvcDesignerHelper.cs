@@ -533,7 +533,7 @@ namespace Stimulsoft.Report.MvcDesign
                 XmlElement element;
 
                 string code;
-                string fileName;
+                string cultureName;
                 string description;
 
                 FileInfo[] rgFiles = di.GetFiles();
@@ -543,7 +543,7 @@ namespace Stimulsoft.Report.MvcDesign
                     {
                         try
                         {
-                            StiLocalization.GetParam(fi.FullName, out code, out description, out fileName);
+                            StiLocalization.GetParam(fi.FullName, out code, out description, out cultureName);
                             if (!string.IsNullOrEmpty(code))
                             {
                                 //Build file record
@@ -563,7 +563,7 @@ namespace Stimulsoft.Report.MvcDesign
                                 value.AppendChild(element);
 
                                 element = xmlDoc.CreateElement("CultureName");
-                                element.InnerText = fileName;
+                                element.InnerText = cultureName;
                                 value.AppendChild(element);
                             }
                         }
@@ -934,9 +934,9 @@ namespace Stimulsoft.Report.MvcDesign
         /// </summary>
         public static ActionResult GoogleDocsResult(HttpRequestBase request)
         {
-            var exportSettings = GetRequestData(request);
+            var xmlText = GetRequestData(request);
 
-            var result = StiGoogleDocsClass.ParseClientRequest(exportSettings);
+            var result = StiGoogleDocsClass.ParseClientRequest(xmlText);
 
             return new StiActionResult(result);
         }
@@ -969,7 +969,7 @@ namespace Stimulsoft.Report.MvcDesign
             //Parse XML Export Settings
             var exportFormat = StiExportFormat.None;
             System.Xml.XmlNode exportSettingsNode = null;
-            var openAfterExport = true;
+            var saveFileDialog = true;
 
             var xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(exportSettings);
@@ -986,12 +986,12 @@ namespace Stimulsoft.Report.MvcDesign
                         break;
 
                     case "OpenAfterExport":
-                        openAfterExport = !Convert.ToBoolean(child.InnerText);
+                        saveFileDialog = !Convert.ToBoolean(child.InnerText);
                         break;
                 }
             }
 
-            return StiExportsClass.ExportReport(exportFormat, report, exportSettingsNode, openAfterExport);
+            return StiExportsClass.ExportReport(exportFormat, report, exportSettingsNode, saveFileDialog);
         }
         #endregion
     }
