@@ -325,13 +325,13 @@ namespace Stimulsoft.Report.MvcDesign
                 }
             }
 
-            StiDocumentEntry parrentItem = null;
+            StiDocumentEntry parentItem = null;
             // A parent entry is built only when ContentURL is non-empty; otherwise Upload receives
             // null.
             if (contentUrl.Length > 0)
             {
-                parrentItem = new StiDocumentEntry();
-                parrentItem.ContentURL = contentUrl;
+                parentItem = new StiDocumentEntry();
+                parentItem.ContentURL = contentUrl;
             }
 
             StiDocumentEntry uploadItem = null;
@@ -358,7 +358,7 @@ namespace Stimulsoft.Report.MvcDesign
                 {
                     // The entry returned by Upload is not put into the reply; success is an empty
                     // GoogleDocs element.
-                    uploadItem = provider.Upload(uploadItem, parrentItem, content, collectionTitle);
+                    uploadItem = provider.Upload(uploadItem, parentItem, content, collectionTitle);
                     provider.Logout();
                 }
                 else
@@ -385,9 +385,6 @@ namespace Stimulsoft.Report.MvcDesign
                 return xmlDoc.OuterXml;
             }
             return "ServerError:" + error;
-        }
-        public StiGoogleDocsClass()
-        {
         }
     }
 }
