@@ -13,8 +13,6 @@ namespace Stimulsoft.Report.MvcDesign
 		/// </summary>
 		public static MvcHtmlString StiMvcDesignerRenderScripts(this HtmlHelper htmlHelper)
 		{
-			StiMvcDesignerOptions designerOptions = new StiMvcDesignerOptions();
-
 			var htmlString = string.Empty;			
 
 			// HttpContext.Items lasts for one request only, so the flag resets on the next request
