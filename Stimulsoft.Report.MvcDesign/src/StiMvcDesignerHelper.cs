@@ -533,7 +533,7 @@ namespace Stimulsoft.Report.MvcDesign
                 XmlElement element;
 
                 string code;
-                string fileName;
+                string cultureName;
                 string description;
 
                 FileInfo[] rgFiles = di.GetFiles();
@@ -543,7 +543,7 @@ namespace Stimulsoft.Report.MvcDesign
                     {
                         try
                         {
-                            StiLocalization.GetParam(fi.FullName, out code, out description, out fileName);
+                            StiLocalization.GetParam(fi.FullName, out code, out description, out cultureName);
                             if (!string.IsNullOrEmpty(code))
                             {
                                 //Build file record
@@ -563,7 +563,7 @@ namespace Stimulsoft.Report.MvcDesign
                                 value.AppendChild(element);
 
                                 element = xmlDoc.CreateElement("CultureName");
-                                element.InnerText = fileName;
+                                element.InnerText = cultureName;
                                 value.AppendChild(element);
                             }
                         }
@@ -595,8 +595,7 @@ namespace Stimulsoft.Report.MvcDesign
             request.InputStream.Position = 0;
             var bytes = request.BinaryRead(request.ContentLength);
             var data = request.ContentEncoding.GetString(bytes);
-            var data2 = StiGZipHelper.Unpack(data);
-            return data2;
+            return StiGZipHelper.Unpack(data);
         }
         #endregion
 
@@ -606,13 +605,11 @@ namespace Stimulsoft.Report.MvcDesign
             var assembly = Assembly.GetAssembly(typeof(StiReport));            
             var version = assembly.GetName().Version;            
 
-            var label = string.Format("{0}.{1}.{2} from {3:D}",
+            return string.Format("{0}.{1}.{2} from {3:D}",
                 version.Major.ToString(),
                 version.Minor.ToString(),
                 version.Build.ToString(),
                 "3 April 2012");
-
-            return label;
         }
         #endregion
 
@@ -779,8 +776,7 @@ namespace Stimulsoft.Report.MvcDesign
         /// <returns>The localization name.</returns>
         public static string GetLocalizationName(HttpRequestBase request)
         {
-            var localizationName = GetRequestData(request);
-            return localizationName;
+            return GetRequestData(request);
         }
         #endregion
 
@@ -938,9 +934,9 @@ namespace Stimulsoft.Report.MvcDesign
         /// </summary>
         public static ActionResult GoogleDocsResult(HttpRequestBase request)
         {
-            var exportSettings = GetRequestData(request);
+            var xmlText = GetRequestData(request);
 
-            var result = StiGoogleDocsClass.ParseClientRequest(exportSettings);
+            var result = StiGoogleDocsClass.ParseClientRequest(xmlText);
 
             return new StiActionResult(result);
         }
@@ -973,7 +969,7 @@ namespace Stimulsoft.Report.MvcDesign
             //Parse XML Export Settings
             var exportFormat = StiExportFormat.None;
             System.Xml.XmlNode exportSettingsNode = null;
-            var openAfterExport = true;
+            var saveFileDialog = true;
 
             var xmlDoc = new XmlDocument();
             xmlDoc.LoadXml(exportSettings);
@@ -990,12 +986,12 @@ namespace Stimulsoft.Report.MvcDesign
                         break;
 
                     case "OpenAfterExport":
-                        openAfterExport = !Convert.ToBoolean(child.InnerText);
+                        saveFileDialog = !Convert.ToBoolean(child.InnerText);
                         break;
                 }
             }
 
-            return StiExportsClass.ExportReport(exportFormat, report, exportSettingsNode, openAfterExport);
+            return StiExportsClass.ExportReport(exportFormat, report, exportSettingsNode, saveFileDialog);
         }
         #endregion
     }
