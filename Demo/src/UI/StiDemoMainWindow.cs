@@ -122,10 +122,10 @@ namespace Demo.UI
 
                     if (searchDir == null && !string.IsNullOrEmpty(this.currentReportPath))
                     {
-                        string dir2 = Path.GetDirectoryName(this.currentReportPath);
-                        if (Directory.Exists(dir2))
+                        string currentReportFolder = Path.GetDirectoryName(this.currentReportPath);
+                        if (Directory.Exists(currentReportFolder))
                         {
-                            searchDir = new DirectoryInfo(dir2);
+                            searchDir = new DirectoryInfo(currentReportFolder);
                         }
                     }
 
@@ -668,10 +668,10 @@ namespace Demo.UI
             // selection changes do nothing.
             if (viewMode != StiViewMode.DetailedList) return;
 
-            var resultTyped = listBoxGroupReports.SelectedItem as DemoReportsListBoxItem1;
-            if (resultTyped != null)
+            var selectedItem = listBoxGroupReports.SelectedItem as DemoReportsListBoxItem1;
+            if (selectedItem != null)
             {
-                var file = (FileInfo)resultTyped.Tag;
+                var file = (FileInfo)selectedItem.Tag;
                 PreviewReport(file.FullName, null);
             }
             else
@@ -687,10 +687,10 @@ namespace Demo.UI
         {
             if (viewMode != StiViewMode.Thumbnails) return;
 
-            var resultTyped = listBoxReports.SelectedItem as StiReportItem;
-            if (resultTyped != null)
+            var selectedItem = listBoxReports.SelectedItem as StiReportItem;
+            if (selectedItem != null)
             {
-                PreviewReport(resultTyped.Path, resultTyped);
+                PreviewReport(selectedItem.Path, selectedItem);
             }
             else
             {
@@ -830,7 +830,7 @@ namespace Demo.UI
             return await LoadDefaultReportsAsync(autoSelectFirstFile);
         }
 
-        private async Task<bool> ViewCurrectDataAsync(bool autoSelectFirstFile)
+        private async Task<bool> ViewCurrentDataAsync(bool autoSelectFirstFile)
         {
             if (this.viewMode == StiViewMode.DetailedList)
             {
@@ -999,14 +999,14 @@ namespace Demo.UI
             await Task.Delay(100);
             try
             {
-                var mi1 = new StiMenuItem
+                var defaultItem = new StiMenuItem
                 {
                     Header = StiLocalization.Get("FormOptions", "Default"),
                     IsChecked = StiLocalization.Localization == string.Empty
                 };
-                mi1.Click += OnSelectLanguageClick;
+                defaultItem.Click += OnSelectLanguageClick;
 
-                biSelectLanguageContent.Children.Add(mi1);
+                biSelectLanguageContent.Children.Add(defaultItem);
 
                 var path = StiOptions.Localization.GetDirectory();
                 var di = new DirectoryInfo(path);
@@ -1017,25 +1017,25 @@ namespace Demo.UI
                     var pack = di.GetFiles().Where(f => !f.Name.Contains(".ext") && !f.Name.Contains("server."));
                     biSelectLanguageContent.Children.Add(new StiHorizontalSeparator());
 
-                    var arr = new List<StiMenuItem>();
+                    var languageItems = new List<StiMenuItem>();
                     foreach (var fi in pack)
                     {
-                        StiLocalization.GetParam(fi.FullName, out string Language, out string Name, out string path2, path);
+                        StiLocalization.GetParam(fi.FullName, out string language, out string description, out string cultureName, path);
 
-                        if (!string.IsNullOrEmpty(Language))
+                        if (!string.IsNullOrEmpty(language))
                         {
                             var mi = new StiMenuItem
                             {
-                                Header = Name,
+                                Header = description,
                                 IsChecked = fi.Name == StiLocalization.Localization,
                                 Tag = fi.Name
                             };
                             mi.Click += OnSelectLanguageClick;
-                            arr.Add(mi);
+                            languageItems.Add(mi);
                         }
                     }
 
-                    foreach (var mi in arr.OrderBy(x => x.Header as string))
+                    foreach (var mi in languageItems.OrderBy(x => x.Header as string))
                     {
                         biSelectLanguageContent.Children.Add(mi);
                     }
@@ -1139,7 +1139,7 @@ namespace Demo.UI
                 // another load.
                 isInit = true;
 
-                await ViewCurrectDataAsync(false);
+                await ViewCurrentDataAsync(false);
             }
 
             // Runs after the list has loaded, so the preview shows the same report the list
@@ -1160,7 +1160,7 @@ namespace Demo.UI
             this.isInit = true;
             PreviewReport(null);
 
-            await ViewCurrectDataAsync(true);
+            await ViewCurrentDataAsync(true);
         }
 
         private void This_StateChanged(object sender, EventArgs e)
@@ -1532,11 +1532,11 @@ namespace Demo.UI
         private async void OnSelectLanguageClick(object sender, RoutedEventArgs e)
         {
             this.biSelectLanguage.IsChecked = false;
-            string fi = (sender as StiMenuItem)?.Tag as string;
+            string fileName = (sender as StiMenuItem)?.Tag as string;
 
             // The Default item has no Tag. Choosing it clears the localization file and the stored
             // setting.
-            if (string.IsNullOrEmpty(fi))
+            if (string.IsNullOrEmpty(fileName))
             {
                 StiLocalization.Localization = string.Empty;
 
@@ -1552,16 +1552,16 @@ namespace Demo.UI
 
             // Only the file name is kept, matching the Tag values and what the menu compares
             // against.
-            fi = Path.GetFileName(fi);
+            fileName = Path.GetFileName(fileName);
 
-            StiLocalization.GetParam(fi, out string Language, out string Name, out string path2, path);
+            StiLocalization.GetParam(fileName, out string language, out string description, out string cultureName, path);
             // A file that yields no language is ignored, and the current language stays.
-            if (string.IsNullOrEmpty(Language)) return;
+            if (string.IsNullOrEmpty(language)) return;
 
-            StiLocalization.Localization = fi;
+            StiLocalization.Localization = fileName;
 
             StiSettings.Load();
-            StiSettings.Set("Localization", "FileName", fi);
+            StiSettings.Set("Localization", "FileName", fileName);
             StiSettings.Save();
 
             Localize();
