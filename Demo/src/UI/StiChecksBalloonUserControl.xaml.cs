@@ -71,10 +71,10 @@ namespace Demo.UI
 			};
 
 			// A right click closes the popup and is marked handled so it goes no further.
-			popupInformation.MouseRightButtonDown += (sender1, e1) =>
+			popupInformation.MouseRightButtonDown += (sender, e) =>
 			{
-				e1.Handled = true;
-				(sender1 as Popup).IsOpen = false;
+				e.Handled = true;
+				(sender as Popup).IsOpen = false;
 			};
 
 			// Each category row shows only when its count is above zero; with all counts zero
