@@ -6,9 +6,9 @@ namespace Demo.Controls
     /// <summary>
     /// Unlike the others, this item type stays visible in the designer toolbox.
     /// </summary>
-    public class DemoReportsListBoxItem1 : ListBoxItem
+    public class DemoReportsListBoxFileItem : ListBoxItem
     {
-        public DemoReportsListBoxItem1()
+        public DemoReportsListBoxFileItem()
         {
         }
     }

@@ -10,9 +10,9 @@ namespace Demo.Controls
     /// takes no clicks or focus, so it is not picked like a report.
     /// </summary>
     [DesignTimeVisible(false)]
-    public class DemoReportsListBoxItem2 : ListBoxItem
+    public class DemoReportsListBoxGroupItem : ListBoxItem
     {
-        public DemoReportsListBoxItem2()
+        public DemoReportsListBoxGroupItem()
         {
             FontWeight = FontWeights.Bold;
             Focusable = false;

@@ -525,7 +525,7 @@ namespace Demo.UI
                         var subFiles = this.ReportFilesFilter.SelectMany(x => dir.GetFiles(x)).ToArray();
                         if (subFiles.Length > 0)
                         {
-                            var groupItem = new DemoReportsListBoxItem2()
+                            var groupItem = new DemoReportsListBoxGroupItem()
                             {
                                 Text = GetNameWithoutIndex(dir.Name),
                                 Tag = dir.Name
@@ -564,7 +564,7 @@ namespace Demo.UI
                                 grid.Children.Add(img);
                                 grid.Children.Add(txt);
 
-                                var item = new DemoReportsListBoxItem1
+                                var item = new DemoReportsListBoxFileItem
                                 {
                                     Tag = file,
                                     Content = grid
@@ -606,7 +606,7 @@ namespace Demo.UI
             {
                 // Index 0 is always a header. A header is added only for a folder with files, so
                 // index 1 exists and is a file item.
-                var firstItem = (DemoReportsListBoxItem1)this.listBoxGroupReports.Items[1];
+                var firstItem = (DemoReportsListBoxFileItem)this.listBoxGroupReports.Items[1];
                 this.listBoxGroupReports.SelectedItem = firstItem;
                 var file = (FileInfo)firstItem.Tag;
                 PreviewReport(file.FullName, null);
@@ -668,7 +668,7 @@ namespace Demo.UI
             // selection changes do nothing.
             if (viewMode != StiViewMode.DetailedList) return;
 
-            var selectedItem = listBoxGroupReports.SelectedItem as DemoReportsListBoxItem1;
+            var selectedItem = listBoxGroupReports.SelectedItem as DemoReportsListBoxFileItem;
             if (selectedItem != null)
             {
                 var file = (FileInfo)selectedItem.Tag;
@@ -726,7 +726,7 @@ namespace Demo.UI
         {
             if (this.listBoxGroupReports.Visibility == Visibility.Visible && this.listBoxGroupReports.Opacity == 1)
             {
-                var exampleItem = this.listBoxGroupReports.SelectedItem as DemoReportsListBoxItem1;
+                var exampleItem = this.listBoxGroupReports.SelectedItem as DemoReportsListBoxFileItem;
                 if (exampleItem != null && exampleItem.Tag is FileInfo)
                 {
                     RunDesigner(((FileInfo)exampleItem.Tag).FullName, StiDesignerRunMode.Edit);
@@ -1230,7 +1230,7 @@ namespace Demo.UI
             {
                 if (this.listBoxGroupReports.Visibility == Visibility.Visible && this.listBoxGroupReports.Opacity == 1)
                 {
-                    this.buttonEditReport.IsEnabled = this.listBoxGroupReports.SelectedItem is DemoReportsListBoxItem1;
+                    this.buttonEditReport.IsEnabled = this.listBoxGroupReports.SelectedItem is DemoReportsListBoxFileItem;
                 }
                 else
                 {
@@ -1258,7 +1258,7 @@ namespace Demo.UI
 
         private void OnGroupReportsSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var selectedItem = listBoxGroupReports.SelectedItem as DemoReportsListBoxItem1;
+            var selectedItem = listBoxGroupReports.SelectedItem as DemoReportsListBoxFileItem;
             if (selectedItem != null)
             {
                 var file = (FileInfo)selectedItem.Tag;
@@ -1276,7 +1276,7 @@ namespace Demo.UI
             {
                 if (this.listBoxGroupReports.Visibility == Visibility.Visible && this.listBoxGroupReports.Opacity == 1)
                 {
-                    this.buttonEditReport.IsEnabled = this.listBoxGroupReports.SelectedItem is DemoReportsListBoxItem1;
+                    this.buttonEditReport.IsEnabled = this.listBoxGroupReports.SelectedItem is DemoReportsListBoxFileItem;
                 }
                 else
                 {

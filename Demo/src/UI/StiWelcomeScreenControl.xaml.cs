@@ -183,7 +183,7 @@ namespace Demo.UI
 							IsHitTestVisible = false
 						};
 
-						var wizardInfo = GetWizardName(file);
+						var wizardInfo = GetWizardInfo(file);
 						// A known wizard file is loaded as a wizard, and its picture comes from an
 						// application resource instead of the file's image bytes.
 						var wizardReport = await this.mainWindow.LoadReportFileAsync(fileIndex, file, wizardInfo != null);
@@ -257,7 +257,7 @@ namespace Demo.UI
 			}
 		}
 
-		private StiWizardInfo GetWizardName(string path)
+		private StiWizardInfo GetWizardInfo(string path)
 		{
 			// Matched on the file name without extension, ignoring case. Each key must equal a
 			// lowercased sample file name.
