@@ -281,11 +281,11 @@ namespace Demo.UI
             // The stored setting maps 0 to reports and 1 to dashboards. The default of 999, or any
             // other value, leaves no start category.
             int startCategoryIndex = StiSettings.GetInt("DemoApp", "StartCategory", 999, false);
-            if (startCategoryIndex == 0)
+            if (startCategoryIndex == (int)StiDemoStartCategory.Reports)
             {
                 this.startCategory = StiDemoStartCategory.Reports;
             }
-            else if (startCategoryIndex == 1)
+            else if (startCategoryIndex == (int)StiDemoStartCategory.Dashboards)
             {
                 this.startCategory = StiDemoStartCategory.Dashboards;
             }
