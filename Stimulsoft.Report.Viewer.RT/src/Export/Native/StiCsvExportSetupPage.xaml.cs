@@ -89,9 +89,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 			// The navigation parameter is an object array holding the CSV export service at index
 			// 0 and the report at index 1.
-			var arr = (object[])e.Parameter;
-			_exportService = (StiCsvExportService)arr[0];
-			_report = (StiReport)arr[1];
+			var parameters = (object[])e.Parameter;
+			_exportService = (StiCsvExportService)parameters[0];
+			_report = (StiReport)parameters[1];
 
 			pagesRange.CurrentPage = _report.CurrentPrintPage;
 		}

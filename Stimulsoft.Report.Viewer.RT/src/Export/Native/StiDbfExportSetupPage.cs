@@ -148,9 +148,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 			// The navigation parameter must be an object array holding the export service first
 			// and the report second; anything else throws an invalid cast or index error.
-			var data = (object[])e.Parameter;
-			this._exportService = (StiDbfExportService)data[0];
-			this._report = (StiReport)data[1];
+			var parameters = (object[])e.Parameter;
+			this._exportService = (StiDbfExportService)parameters[0];
+			this._report = (StiReport)parameters[1];
 
             // Pre-fills the page range control with the page the viewer was showing.
             this.pagesRange.CurrentPage = this._report.CurrentPrintPage;

@@ -132,9 +132,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service first
             // and the report second; any other shape fails with a cast or index exception.
-            var prms = (object[])e.Parameter;
-            _exportService = (StiExportService)prms[0];
-            _report = (StiReport)prms[1];
+            var parameters = (object[])e.Parameter;
+            _exportService = (StiExportService)parameters[0];
+            _report = (StiReport)parameters[1];
 
             // Starts the page range at the page the report was on, so a current-page export uses
             // the page the user was viewing.

@@ -92,9 +92,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service at index
             // 0 and the report at index 1; any other shape throws on the casts.
-            var param = (object[])e.Parameter;
-            this._exportService = (StiExcelXmlExportService)param[0];
-            this._report = (StiReport)param[1];
+            var parameters = (object[])e.Parameter;
+            this._exportService = (StiExcelXmlExportService)parameters[0];
+            this._report = (StiReport)parameters[1];
             // Starts the page range at the report's current print page.
             this.pagesRange.CurrentPage = this._report.CurrentPrintPage;
         }

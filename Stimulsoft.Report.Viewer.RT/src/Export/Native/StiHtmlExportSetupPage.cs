@@ -168,9 +168,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service first
             // and the report second.
-            var args = (object[])e.Parameter;
-            _exportService = (StiHtmlExportService)args[0];
-            _report = (StiReport)args[1];
+            var parameters = (object[])e.Parameter;
+            _exportService = (StiHtmlExportService)parameters[0];
+            _report = (StiReport)parameters[1];
 
             pagesRange.CurrentPage = _report.CurrentPrintPage;
         }

@@ -18,8 +18,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 {
 	public sealed partial class StiPdfExportSetupPage : StiPageNavigation
 	{
-		private StiPdfExportService exportService;
-		private StiReport report;
+		private StiPdfExportService _exportService;
+		private StiReport _report;
 
 		public StiPdfExportSetupPage()
 		{
@@ -97,12 +97,12 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             base.OnNavigatedTo(e);
             // The navigation parameter must be an object array holding the export service first
             // and the report second; any other shape throws here.
-            object[] export_report = (object[])e.Parameter;
-            this.exportService = (StiPdfExportService)export_report[0];
-            this.report = (StiReport)export_report[1];
+            object[] parameters = (object[])e.Parameter;
+            this._exportService = (StiPdfExportService)parameters[0];
+            this._report = (StiReport)parameters[1];
 
             // Starts the page range on the report's current print page.
-            this.pagesRange.CurrentPage = report.CurrentPrintPage;
+            this.pagesRange.CurrentPage = this._report.CurrentPrintPage;
         }
 
         private void InitTheme()
@@ -161,8 +161,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 		{
             // A null result means no file was obtained, so nothing is exported, no progress ring
             // is shown and the settings are not saved.
-            var pdf_file = await this.exportService.GetFileStream(this.report.ReportName);
-			if (pdf_file != null)
+            var file = await this._exportService.GetFileStream(this._report.ReportName);
+			if (file != null)
 			{
 				StiExportReportPage.ShowProgressRing(this.gridRoot);
 				// The page is disabled while the export runs, so its back button cannot leave it midway.
@@ -178,7 +178,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 				try
 				{
-					await this.exportService.ExportPdfAsync(this.report, pdf_file, settings);
+					await this._exportService.ExportPdfAsync(this._report, file, settings);
 				}
 				catch (Exception exception)
 				{

@@ -90,9 +90,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service first
             // and the report second; anything else throws a cast exception here.
-            var param = (object[])e.Parameter;
-            _exportService = (StiWord2007ExportService)param[0];
-            _report = (StiReport)param[1];
+            var parameters = (object[])e.Parameter;
+            _exportService = (StiWord2007ExportService)parameters[0];
+            _report = (StiReport)parameters[1];
             // The page range control starts on the page the viewer is currently showing.
             pagesRange.CurrentPage = _report.CurrentPrintPage;
         }
