@@ -72,8 +72,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             if (_contentLoaded) return;
             _contentLoaded = true;
 
-            var resourceLocator = new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelExportSetupPage.xaml");
-            Application.LoadComponent(this, resourceLocator, ComponentResourceLocation.Nested);
+            Application.LoadComponent(this, new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelExportSetupPage.xaml"), ComponentResourceLocation.Nested);
 
             appBar = (AppBar)FindName("appBar");
             buttonExport = (StiButton)FindName("buttonExport");
@@ -245,8 +244,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         {
             // The service supplies the target file; a null file means no file was chosen, and then
             // nothing is exported, shown or saved.
-            var fileStream = _exportService.GetFileStream(_report.ReportName);
-            var file = await fileStream;
+            var file = await _exportService.GetFileStream(_report.ReportName);
             if (file != null)
             {
                 // The busy indicator stays up across the awaited export and is hidden only after

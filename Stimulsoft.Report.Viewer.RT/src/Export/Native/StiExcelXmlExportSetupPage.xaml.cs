@@ -7,6 +7,8 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
     using Windows.Storage;
     using Windows.UI.Xaml;
     using Windows.UI.Xaml.Controls;
+    using Windows.UI.Xaml.Controls.Primitives;
+    using Windows.UI.Xaml.Shapes;
     using Windows.UI.Xaml.Automation;
     using Windows.UI.Xaml.Navigation;
     using Stimulsoft.Helper.RT.Controls;
@@ -66,13 +68,13 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         {
             if (_contentLoaded) return;
             _contentLoaded = true;
-            Windows.UI.Xaml.Application.LoadComponent((object)this, new global::System.Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelXmlExportSetupPage.xaml"), global::Windows.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
-            this.appBar = (global::Windows.UI.Xaml.Controls.AppBar)this.FindName("appBar");
-            this.buttonExport = (global::Stimulsoft.Helper.RT.Controls.StiButton)this.FindName("buttonExport");
-            this.gridRoot = (global::Windows.UI.Xaml.Controls.Grid)this.FindName("gridRoot");
-            this.pagesRange = (global::Stimulsoft.Report.Viewer.RT.Export.StiPagesRangeControl)this.FindName("pagesRange");
-            this.line1 = (global::Windows.UI.Xaml.Shapes.Polyline)this.FindName("line1");
-            this.checkBoxOpenAfterExport = (global::Windows.UI.Xaml.Controls.ToggleSwitch)this.FindName("checkBoxOpenAfterExport");
+            Application.LoadComponent(this, new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelXmlExportSetupPage.xaml"), ComponentResourceLocation.Nested);
+            this.appBar = (AppBar)this.FindName("appBar");
+            this.buttonExport = (StiButton)this.FindName("buttonExport");
+            this.gridRoot = (Grid)this.FindName("gridRoot");
+            this.pagesRange = (StiPagesRangeControl)this.FindName("pagesRange");
+            this.line1 = (Polyline)this.FindName("line1");
+            this.checkBoxOpenAfterExport = (ToggleSwitch)this.FindName("checkBoxOpenAfterExport");
         }
 
         private void Localize()

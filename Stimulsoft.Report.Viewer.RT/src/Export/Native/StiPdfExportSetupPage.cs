@@ -36,7 +36,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 			this.InitTheme();
 
             this.checkBoxOpenAfterExport.IsOn = StiSettings.GetBool(this.Name, "OpenAfterExport", false);
-			this.sliderImageQuality.Value = Convert.ToDouble(StiSettings.GetInt(this.Name, "ImageQuality", 100));
+			this.sliderImageQuality.Value = StiSettings.GetInt(this.Name, "ImageQuality", 100);
             this.checkBoxStandardPdfFonts.IsOn = StiSettings.GetBool(this.Name, "StandardPdfFonts", false);
             this.checkBoxCompressed.IsOn = StiSettings.GetBool(this.Name, "Compressed", true);
 		}
