@@ -28,13 +28,13 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 		private StiReport _report;
 
-		private class CodePageIndo
+		private class CodePageInfo
 		{
 			public readonly string PageName;
 
 			public readonly StiDbfCodePages Code;
 
-			public CodePageIndo(string pageName, StiDbfCodePages code)
+			public CodePageInfo(string pageName, StiDbfCodePages code)
 			{
 				this.PageName = pageName;
 				this.Code = code;
@@ -103,30 +103,30 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 		/// Order matters: the combo box index is persisted, so inserting or reordering entries
 		/// changes which code page a saved setting selects.
 		/// </summary>
-		private static CodePageIndo[] CodePages()
+		private static CodePageInfo[] CodePages()
 		{
-			return new CodePageIndo[]
+			return new CodePageInfo[]
 			       {
-				           new CodePageIndo("Default", StiDbfCodePages.Default), 
-				           new CodePageIndo("437  U.S. MS-DOS", StiDbfCodePages.Ibm437), 
-				           new CodePageIndo("620  Mazovia (Polish) MS-DOS", StiDbfCodePages.Ibm620), 
-				           new CodePageIndo("737  Greek MS-DOS (437G)", StiDbfCodePages.Ibm737), 
-				           new CodePageIndo("850  International MS-DOS", StiDbfCodePages.Ibm850), 
-				           new CodePageIndo("852  Eastern European MS-DOS", StiDbfCodePages.Ibm852), 
-				           new CodePageIndo("861  Icelandic MS-DOS", StiDbfCodePages.Ibm861), 
-				           new CodePageIndo("865  Nordic MS-DOS", StiDbfCodePages.Ibm865), 
-				           new CodePageIndo("866  Russian MS-DOS", StiDbfCodePages.Ibm866), 
-				           new CodePageIndo("895  Kamenicky (Czech) MS-DOS", StiDbfCodePages.Ibm895), 
-				           new CodePageIndo("857  Turkish MS-DOS", StiDbfCodePages.Ibm857), 
-				           new CodePageIndo("1250  EasternEuropean MS-DOS", StiDbfCodePages.Win1250), 
-				           new CodePageIndo("1251  Russian Windows", StiDbfCodePages.Win1251), 
-				           new CodePageIndo("1252  Windows ANSI", StiDbfCodePages.Win1252), 
-				           new CodePageIndo("1253  Greek Windows", StiDbfCodePages.Win1253), 
-				           new CodePageIndo("1254  Turkish Windows", StiDbfCodePages.Win1254), 
-				           new CodePageIndo("10000  Standard Macintosh", StiDbfCodePages.Mac10000), 
-				           new CodePageIndo("10006  Greek Macintosh", StiDbfCodePages.Mac10006), 
-				           new CodePageIndo("10007  Russian Macintosh", StiDbfCodePages.Mac10007), 
-				           new CodePageIndo("10029  Eastern European Macintosh", StiDbfCodePages.Mac10029)
+				           new CodePageInfo("Default", StiDbfCodePages.Default), 
+				           new CodePageInfo("437  U.S. MS-DOS", StiDbfCodePages.Ibm437), 
+				           new CodePageInfo("620  Mazovia (Polish) MS-DOS", StiDbfCodePages.Ibm620), 
+				           new CodePageInfo("737  Greek MS-DOS (437G)", StiDbfCodePages.Ibm737), 
+				           new CodePageInfo("850  International MS-DOS", StiDbfCodePages.Ibm850), 
+				           new CodePageInfo("852  Eastern European MS-DOS", StiDbfCodePages.Ibm852), 
+				           new CodePageInfo("861  Icelandic MS-DOS", StiDbfCodePages.Ibm861), 
+				           new CodePageInfo("865  Nordic MS-DOS", StiDbfCodePages.Ibm865), 
+				           new CodePageInfo("866  Russian MS-DOS", StiDbfCodePages.Ibm866), 
+				           new CodePageInfo("895  Kamenicky (Czech) MS-DOS", StiDbfCodePages.Ibm895), 
+				           new CodePageInfo("857  Turkish MS-DOS", StiDbfCodePages.Ibm857), 
+				           new CodePageInfo("1250  EasternEuropean MS-DOS", StiDbfCodePages.Win1250), 
+				           new CodePageInfo("1251  Russian Windows", StiDbfCodePages.Win1251), 
+				           new CodePageInfo("1252  Windows ANSI", StiDbfCodePages.Win1252), 
+				           new CodePageInfo("1253  Greek Windows", StiDbfCodePages.Win1253), 
+				           new CodePageInfo("1254  Turkish Windows", StiDbfCodePages.Win1254), 
+				           new CodePageInfo("10000  Standard Macintosh", StiDbfCodePages.Mac10000), 
+				           new CodePageInfo("10006  Greek Macintosh", StiDbfCodePages.Mac10006), 
+				           new CodePageInfo("10007  Russian Macintosh", StiDbfCodePages.Mac10007), 
+				           new CodePageInfo("10029  Eastern European Macintosh", StiDbfCodePages.Mac10029)
 			           };
 		}
 
