@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Stimulsoft.Report.Components;
-using Stimulsoft.Report; using Stimulsoft.Report.Export; using Stimulsoft.Report.Dictionary; using Stimulsoft.Report.Viewer;
 
 namespace Stimulsoft.Report.Viewer.RT.Commands
 {
@@ -81,39 +80,39 @@ namespace Stimulsoft.Report.Viewer.RT.Commands
             // the first hit wins.
             if (!string.IsNullOrEmpty(bookmark.ComponentGuid))
             {
-                var serviceObject = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.Guid == bookmark.ComponentGuid) ??
+                var target = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.Guid == bookmark.ComponentGuid) ??
                                     components.Cast<StiComponent>().FirstOrDefault(component => component.Guid == bookmark.ComponentGuid);
-                if (serviceObject != null)
-                    viewer.ShowBookmark(serviceObject);
+                if (target != null)
+                    viewer.ShowBookmark(target);
             }
             else if (bookmark.IsManualBookmark)
             {
-                var serviceObject = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.BookmarkValue != null && page.BookmarkValue.ToString() == bookmark.Text) ??
+                var target = report.RenderedPages.Cast<StiPage>().FirstOrDefault(page => page.BookmarkValue != null && page.BookmarkValue.ToString() == bookmark.Text) ??
                                     components.Cast<StiComponent>().FirstOrDefault(component => component.BookmarkValue != null && component.BookmarkValue.ToString() == bookmark.Text);
-                if (serviceObject != null)
-                    viewer.ShowBookmark(serviceObject);
+                if (target != null)
+                    viewer.ShowBookmark(target);
             }
             else
             {
                 // Collects the path texts from the last entry up to the root. With a path of root,
                 // A, B, C this gives C, B, A, root.
-                var bookmarks = new List<string>();
+                var texts = new List<string>();
                 int i = _bookmarks.Count;
                 while (--i >= 0)
                 {
-                    bookmarks.Add(_bookmarks[i].Text);
+                    texts.Add(_bookmarks[i].Text);
                 }
 
                 int index = 0;
                 StiComponent component = null;
                 StiPage page = null;
-                i = bookmarks.Count;
+                i = texts.Count;
                 // Reads the list backwards, from root down to C. Each level's search resumes at
                 // the index where its parent was found, so the matches follow document order; a
                 // level without a match shows nothing and the next level searches from the start.
                 while (--i >= 0)
                 {
-                    string text = bookmarks[i];
+                    string text = texts[i];
                     component = null;
                     while (index < components.Count)
                     {
