@@ -93,12 +93,12 @@ namespace Stimulsoft.Report.Viewer.RT.Bookmarks
             this.appBarPanel = (StackPanel)this.FindName("appBarPanel");
         }
 
-        private void BuildBookmark(StiBookmark bk)
+        private void BuildBookmark(StiBookmark bookmark)
         {
             var data = new ObservableCollection<StiBookmarkData>();
-            if (bk != null)
+            if (bookmark != null)
             {
-                foreach (StiBookmark child in bk.Bookmarks)
+                foreach (StiBookmark child in bookmark.Bookmarks)
                 {
                     data.Add(new StiBookmarkData(child));
                 }
@@ -166,9 +166,9 @@ namespace Stimulsoft.Report.Viewer.RT.Bookmarks
         {
             // Takes the parent before removing the current level. With a path of root, A, B this
             // rebuilds A and leaves root, A.
-            StiBookmark bk = _steps[_steps.Count - 2];
+            StiBookmark parent = _steps[_steps.Count - 2];
             _steps.RemoveAt(_steps.Count - 1);
-            this.BuildBookmark(bk);
+            this.BuildBookmark(parent);
         }
 
         private void ButtonNextClick(object sender, RoutedEventArgs e)

@@ -26,10 +26,10 @@ namespace Stimulsoft.Report.Viewer.RT.Export
             var exports = StiConfig.GetServices(StiLoadServiceType.Export);
 
             var items = new StiExportItemCollection();
-            foreach (var exp in exports.Cast<StiExportService>().Where(exp => exp.ServiceEnabled))
+            foreach (var service in exports.Cast<StiExportService>().Where(service => service.ServiceEnabled))
             {
                 // The trailing menu ellipsis is stripped, so "Pdf..." is shown as "Pdf".
-                items.Add(exp.GroupCategory, exp.GroupCategoryIndex, exp.ExportNameInMenu.Replace("...", string.Empty), exp.ExportFormat);
+                items.Add(service.GroupCategory, service.GroupCategoryIndex, service.ExportNameInMenu.Replace("...", string.Empty), service.ExportFormat);
             }
 
             var groups = new List<StiGroupInfoList>();
