@@ -223,7 +223,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             StiSettings.Set(this.Name, "AddPageBreaks", this.checkBoxAddPageBreaks.IsOn);
         }
 
-        async private void ButtonExportClick(object sender, RoutedEventArgs e)
+        private async void ButtonExportClick(object sender, RoutedEventArgs e)
         {
             // A null result means no target file was obtained, in which case nothing is exported
             // and no settings are saved.
