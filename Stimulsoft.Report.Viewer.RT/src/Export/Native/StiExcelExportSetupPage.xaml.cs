@@ -72,8 +72,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             if (_contentLoaded) return;
             _contentLoaded = true;
 
-            var resourceLocator = new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelExportSetupPage.xaml");
-            Application.LoadComponent(this, resourceLocator, ComponentResourceLocation.Nested);
+            Application.LoadComponent(this, new Uri("ms-appx:///Stimulsoft.Report.Viewer.RT/Export/Native/StiExcelExportSetupPage.xaml"), ComponentResourceLocation.Nested);
 
             appBar = (AppBar)FindName("appBar");
             buttonExport = (StiButton)FindName("buttonExport");
@@ -132,9 +131,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service first
             // and the report second; any other shape fails with a cast or index exception.
-            var prms = (object[])e.Parameter;
-            _exportService = (StiExportService)prms[0];
-            _report = (StiReport)prms[1];
+            var parameters = (object[])e.Parameter;
+            _exportService = (StiExportService)parameters[0];
+            _report = (StiReport)parameters[1];
 
             // Starts the page range at the page the report was on, so a current-page export uses
             // the page the user was viewing.
@@ -245,8 +244,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
         {
             // The service supplies the target file; a null file means no file was chosen, and then
             // nothing is exported, shown or saved.
-            var fileStream = _exportService.GetFileStream(_report.ReportName);
-            var file = await fileStream;
+            var file = await _exportService.GetFileStream(_report.ReportName);
             if (file != null)
             {
                 // The busy indicator stays up across the awaited export and is hidden only after

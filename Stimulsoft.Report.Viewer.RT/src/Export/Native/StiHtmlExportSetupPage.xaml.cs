@@ -168,9 +168,9 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
             // The navigation parameter must be an object array holding the export service first
             // and the report second.
-            var args = (object[])e.Parameter;
-            _exportService = (StiHtmlExportService)args[0];
-            _report = (StiReport)args[1];
+            var parameters = (object[])e.Parameter;
+            _exportService = (StiHtmlExportService)parameters[0];
+            _report = (StiReport)parameters[1];
 
             pagesRange.CurrentPage = _report.CurrentPrintPage;
         }
@@ -223,7 +223,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
             StiSettings.Set(this.Name, "AddPageBreaks", this.checkBoxAddPageBreaks.IsOn);
         }
 
-        async private void ButtonExportClick(object sender, RoutedEventArgs e)
+        private async void ButtonExportClick(object sender, RoutedEventArgs e)
         {
             // A null result means no target file was obtained, in which case nothing is exported
             // and no settings are saved.
