@@ -39,7 +39,7 @@ namespace Stimulsoft.Helper.RT
         /// <summary>
         /// Heading of a group of settings.
         /// </summary>
-        public static Style DialogCategoreTextBlockStyle => CreateTextStyle(20, HeaderBrush, new Thickness(0, 10, 0, 5));
+        public static Style DialogCategoryTextBlockStyle => CreateTextStyle(20, HeaderBrush, new Thickness(0, 10, 0, 5));
 
         public static Style DialogLabelStyle => CreateTextStyle(15, DialogLabelForeground, new Thickness(0, 5, 0, 5));
 

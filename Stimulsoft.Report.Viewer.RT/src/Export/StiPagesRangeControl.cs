@@ -46,7 +46,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export
 			var labelRangePage = new TextBlock
 				{
 					Text = StiLocalization.Get("Report", "RangePage"),
-					Style = StiStoreColors.DialogCategoreTextBlockStyle
+					Style = StiStoreColors.DialogCategoryTextBlockStyle
 				};
 
 			var gridRangeSelect = new Grid

@@ -396,7 +396,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                     //Add Column Number
                     var columnLabel = new TextBlock
                     {
-                        Style = StiStoreColors.DialogCategoreTextBlockStyle,
+                        Style = StiStoreColors.DialogCategoryTextBlockStyle,
                         VerticalAlignment = VerticalAlignment.Center,
                         HorizontalAlignment = HorizontalAlignment.Center,
                         Text = $"{StiLocalization.Get("PropertyMain", "Column")} {valueCount++}"
@@ -439,7 +439,7 @@ namespace Stimulsoft.Report.Viewer.RT.Parameters
                         //Add Column Number
                         var columnLabel = new TextBlock
                         {
-                            Style = StiStoreColors.DialogCategoreTextBlockStyle,
+                            Style = StiStoreColors.DialogCategoryTextBlockStyle,
                             VerticalAlignment = VerticalAlignment.Center,
                             HorizontalAlignment = HorizontalAlignment.Center,
                             Text = $"{StiLocalization.Get("PropertyMain", "Column")} {valueCount++}"

@@ -112,7 +112,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer
         private void InitTheme()
         {
             // Category styles
-            labelGroupBoxOrientation.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            labelGroupBoxOrientation.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             //Action Style
             radioLandscape.Foreground =
             radioPortrait.Foreground =
@@ -125,7 +125,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer
             appBar.BorderBrush = StiStoreColors.HeaderBrush;
 
             // Paper style
-            labelGroupBoxPaper.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            labelGroupBoxPaper.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             // Size Style
             labelSize.Style = StiStoreColors.DialogLabelStyle;
             // Width Style
@@ -134,7 +134,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer
             labelHeight.Style = StiStoreColors.DialogLabelStyle;
 
             // Margins Style
-            labelGroupBoxMargins.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            labelGroupBoxMargins.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             // Left Style
             labelLeft.Style = StiStoreColors.DialogLabelStyle;
             // Top Style
@@ -145,7 +145,7 @@ namespace Stimulsoft.Report.Viewer.RT.Viewer
             labelBottom.Style = StiStoreColors.DialogLabelStyle;
 
             // Category styles
-            labelGroupApplyTo.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            labelGroupApplyTo.Style = StiStoreColors.DialogCategoryTextBlockStyle;
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 		private void InitTheme()
 		{
-			expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+			expanderExportSettings.Style = StiStoreColors.DialogCategoryTextBlockStyle;
 			labelSeparator.Style = StiStoreColors.DialogLabelStyle;
             checkBoxSkipColumnHeaders.Foreground = StiStoreColors.DialogLabelForeground;
 			appBar.Background = StiStoreColors.AppBarBackground;

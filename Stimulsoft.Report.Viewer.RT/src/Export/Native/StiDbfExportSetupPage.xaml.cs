@@ -158,7 +158,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
 	    private void InitTheme()
 	    {
-	        this.expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+	        this.expanderExportSettings.Style = StiStoreColors.DialogCategoryTextBlockStyle;
 	        this.labelEncoding.Style = StiStoreColors.DialogLabelStyle;
 
 	        this.appBar.Background = StiStoreColors.AppBarBackground;

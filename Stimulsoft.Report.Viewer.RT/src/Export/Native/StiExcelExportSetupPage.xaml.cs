@@ -142,10 +142,10 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
         private void InitTheme()
         {
-            expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            expanderExportSettings.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             labelImageResolution.Style = StiStoreColors.DialogLabelStyle;
             labelDpi.Style = StiStoreColors.DialogLabelStyle;
-            groupBoxImageQuality.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            groupBoxImageQuality.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             label1.Style = StiStoreColors.DialogLabelStyle;
             label2.Style = StiStoreColors.DialogLabelStyle;
             label3.Style = StiStoreColors.DialogLabelStyle;

@@ -177,7 +177,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
         private void InitTheme()
         {
-            this.expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            this.expanderExportSettings.Style = StiStoreColors.DialogCategoryTextBlockStyle;
 
             this.labelZoom.Style = StiStoreColors.DialogLabelStyle;
             this.labelImageFormat.Style = StiStoreColors.DialogLabelStyle;

@@ -107,7 +107,7 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
         private void InitTheme()
         {
-            this.groupBoxImageQuality.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            this.groupBoxImageQuality.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             this.label1.Style = StiStoreColors.DialogLabelStyle;
             this.label2.Style = StiStoreColors.DialogLabelStyle;
             this.label3.Style = StiStoreColors.DialogLabelStyle;

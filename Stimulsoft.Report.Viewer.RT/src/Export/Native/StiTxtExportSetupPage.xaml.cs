@@ -166,19 +166,19 @@ namespace Stimulsoft.Report.Viewer.RT.Export.Native
 
         private void InitTheme()
         {
-            this.expanderExportSettings.Style = StiStoreColors.DialogCategoreTextBlockStyle;
+            this.expanderExportSettings.Style = StiStoreColors.DialogCategoryTextBlockStyle;
             this.checkBoxKillSpaceLines.Foreground =  StiStoreColors.DialogLabelForeground;
             this.checkBoxPutFeedPageCode.Foreground =  StiStoreColors.DialogLabelForeground;
             this.checkBoxDrawBorder.Foreground =  StiStoreColors.DialogLabelForeground;
             this.checkBoxCutLongLines.Foreground =  StiStoreColors.DialogLabelForeground;
-            this.groupBoxBorderType.Style =  StiStoreColors.DialogCategoreTextBlockStyle;
+            this.groupBoxBorderType.Style =  StiStoreColors.DialogCategoryTextBlockStyle;
             this.radioButtonSimple.Foreground =  StiStoreColors.DialogLabelForeground;
             this.radioButtonUnicodeSingle.Foreground =  StiStoreColors.DialogLabelForeground;
             this.radioButtonUnicodeDouble.Foreground =  StiStoreColors.DialogLabelForeground;
-            this.groupBoxZoom.Style =  StiStoreColors.DialogCategoreTextBlockStyle;
+            this.groupBoxZoom.Style =  StiStoreColors.DialogCategoryTextBlockStyle;
             this.labelX.Style =  StiStoreColors.DialogLabelStyle;
             this.labelY.Style =  StiStoreColors.DialogLabelStyle;
-            this.labelEncoding.Style =  StiStoreColors.DialogCategoreTextBlockStyle;
+            this.labelEncoding.Style =  StiStoreColors.DialogCategoryTextBlockStyle;
             this.line1.Stroke = StiStoreColors.DialogLabelForeground;
             this.line2.Stroke = StiStoreColors.DialogLabelForeground;
             this.line3.Stroke = StiStoreColors.DialogLabelForeground;
